@@ -1,0 +1,12 @@
+/*
+ * Result subtype with no fields of its own.
+ */
+namespace ZalbeVel.Core.Models.Entities
+{
+    public class ResultCard : Result
+    {
+        public ResultCard()
+        {
+        }
+    }
+}

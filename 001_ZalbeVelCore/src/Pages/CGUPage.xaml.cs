@@ -1,0 +1,18 @@
+/*
+ * Shows the terms-of-use page, whose whole layout and content come from markup loaded at
+ * construction.
+ */
+using MvvmCross.Forms.Views;
+using Xamarin.Forms.Xaml;
+using MvvmCross.Forms.Presenters.Attributes;
+
+namespace ZalbeVel.Core.Pages
+{
+    public partial class CGUPage : MvxContentPage
+    {
+        public CGUPage()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,47 @@
+using ZalbeVel.Core.Controls;
+using ZalbeVel.Core.ViewModels;
+using MvvmCross.Forms.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalbeVel.Core.Pages
+{
+    public partial class CalculatriceAMPage : MvxContentPage
+    {
+        CalculatriceAMViewModel _vm;
+        public CalculatriceAMPage()
+        {
+            InitializeComponent();
+            // This is null when the DataContext is not yet set at construction time. Back handling
+            // then returns false.
+            _vm = (CalculatriceAMViewModel)DataContext;
+        }
+
+        protected void Entry_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            // Rejects decimal separators by putting the previous text back, so only whole-number
+            // counts can be entered. NewTextValue must not be null.
+            if (e.NewTextValue.Contains(","))
+            {
+                ((Entry)sender).Text = e.OldTextValue;
+            }
+
+            if (e.NewTextValue.Contains(".") == true)
+            {
+                ((Entry)sender).Text = e.OldTextValue;
+            }
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            // The view model decides whether the back press is consumed. Without a view model the
+            // default back navigation happens.
+            var ret = false;
+            if (_vm != null)
+            {
+                ret = _vm.BackButtonPressed();
+            }
+            return ret;
+        }
+    }
+}

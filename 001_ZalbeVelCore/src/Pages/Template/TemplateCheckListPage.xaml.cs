@@ -1,0 +1,47 @@
+/*
+ * Passes the checklist screen's hardware back press to its TemplateCheckListViewModel and returns
+ * that model's answer to Xamarin.Forms.
+ */
+using ZalbeVel.Core.Services;
+using ZalbeVel.Core.ViewModels;
+using ZalbeVel.Core.ViewModels.Template;
+using ZalbeVel.Core.ViewModels.Treatment;
+using MvvmCross;
+using MvvmCross.Forms.Presenters.Attributes;
+using MvvmCross.Forms.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalbeVel.Core.Pages.Template
+{
+    public partial class TemplateCheckListPage : MvxContentPage
+    {
+        public TemplateCheckListPage()
+        {
+            try
+            {
+                InitializeComponent();
+            }
+            catch (System.Exception ex)
+            {
+                var message = ex.Message;
+            }
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            // Stays false when no view model is bound, so the platform performs its default back
+            // navigation.
+            bool result = false;
+            TemplateCheckListViewModel page = (TemplateCheckListViewModel)this.DataContext;
+            if (page != null)
+            {
+                // True tells Xamarin.Forms the press was handled and the page stays; false lets it
+                // pop.
+                result = page.BackButtonPressed();
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,46 @@
+/*
+ * Routes the collapsible-section screen's back press to TemplateCollapseViewModel; the page itself
+ * holds no navigation logic.
+ */
+using ZalbeVel.Core.Services;
+using ZalbeVel.Core.ViewModels;
+using ZalbeVel.Core.ViewModels.Template;
+using MvvmCross;
+using MvvmCross.Forms.Presenters.Attributes;
+using MvvmCross.Forms.Views;
+using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
+
+namespace ZalbeVel.Core.Pages.Template
+{
+    public partial class TemplateCollapsePage : MvxContentPage
+    {
+        public TemplateCollapsePage()
+        {
+            try
+            {
+                InitializeComponent();
+            }
+            catch (System.Exception ex)
+            {
+                var message = ex.Message;
+            }
+        }
+
+        protected override bool OnBackButtonPressed()
+        {
+            // The default answer is false, which lets Xamarin.Forms run its normal back behaviour
+            // when DataContext is null.
+            bool result = false;
+            TemplateCollapseViewModel page = (TemplateCollapseViewModel)this.DataContext;
+            if (page != null)
+            {
+                // The view model alone decides whether the press is consumed (true) or passed on
+                // (false).
+                result = page.BackButtonPressed();
+            }
+
+            return result;
+        }
+    }
+}

@@ -1,0 +1,67 @@
+using System;
+using System.Windows.Input;
+using ZalbeVel.Core.Models.EntitiesOld;
+using MvvmCross.Commands;
+using Xamarin.Essentials;
+
+namespace ZalbeVel.Core.ViewModels.Items
+{
+    /// <summary>
+    /// One contact row whose tap opens the phone dialer on the contact's number.
+    /// </summary>
+    public class ContactItemViewModel : ItemViewModel
+    {
+        private Contact _contact;
+        const string SmallTelephoneIcon = "ZalbeVel.Core.Images.phone.png";
+
+        public string Category => _contact.Category;
+        public string LegalMention => _contact.LegalMention;
+        public string OpeningTime => _contact.OpeningTime;
+        public string Phone => _contact.Phone;
+        public string SmallTelephone => SmallTelephoneIcon;
+        public int HeightImage => 20;
+
+        public ContactItemViewModel(Contact contact)
+        {
+            Trace("ContactsViewModel contruction");
+            _contact = contact;
+        }
+
+        public ICommand PhoneCallCommand
+        {
+            get
+            {
+                return new MvxCommand(async () => { await CallPhoneToContact(); });
+            }
+        }
+
+        /// <summary>
+        /// Always returns a completed task; dialing itself is synchronous.
+        /// </summary>
+        private System.Threading.Tasks.Task CallPhoneToContact()
+        {
+            SendStat("Appel sur la catégorie " + Category);
+            Trace("Appel sur la catégorie " + Category);
+            // Spaces are removed before dialing; this runs before the empty check and needs Phone
+            // to be non-null.
+            string phoneMemoEmul = _contact.Phone.Replace(" ", "");
+            // An empty number just returns without dialing, after the statistic has already been
+            // sent.
+            if (_contact.Phone == "")
+                return System.Threading.Tasks.Task.FromResult(true);
+            else
+            {
+                try
+                {
+                    // Any failure to open the dialer is swallowed, so the tap does nothing
+                    // visible.
+                    PhoneDialer.Open(phoneMemoEmul);
+                }
+                catch (Exception)
+                {
+                }
+            }
+            return System.Threading.Tasks.Task.FromResult(true);
+        }
+    }
+}

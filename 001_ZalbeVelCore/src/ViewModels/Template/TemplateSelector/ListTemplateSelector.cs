@@ -1,0 +1,25 @@
+using System;
+using Xamarin.Forms;
+
+namespace ZalbeVel.Core.ViewModels.Template.TemplateSelector
+{
+    /// <summary>
+    /// Always returns null, whatever the item is.
+    /// </summary>
+    public class ListTemplateSelector : DataTemplateSelector
+    {
+        public DataTemplate ItemListViewCell1 { get; set; }
+
+        protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
+        {
+            try
+            {
+                return null;
+            }
+            catch (Exception e)
+            {
+                return null;
+            }
+        }
+    }
+}
