@@ -4,7 +4,6 @@
  */
 using ZalbeVel.Core.Services;
 using MvvmCross;
-using MvvmCross.UI;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -4,7 +4,6 @@
  */
 using MvvmCross.Forms.Views;
 using Xamarin.Forms.Xaml;
-using MvvmCross.Forms.Presenters.Attributes;
 
 namespace ZalbeVel.Core.Pages
 {

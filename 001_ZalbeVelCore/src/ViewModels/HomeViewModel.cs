@@ -1,4 +1,3 @@
-using ZalbeVel.Core.Resources;
 using ZalbeVel.Core.Services;
 using MvvmCross.Commands;
 using System;

@@ -5,9 +5,7 @@
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels;
 using ZalbeVel.Core.ViewModels.Template;
-using ZalbeVel.Core.ViewModels.Treatment;
 using MvvmCross;
-using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,8 +1,4 @@
-using ZalbeVel.Core.Components;
-using ZalbeVel.Core.Resources;
-using ZalbeVel.Core.Utilities;
 using ZalbeVel.Core.ViewModels.Template;
-using Microcharts;
 using Newtonsoft.Json.Linq;
 using SQLite;
 using Xamarin.Essentials;

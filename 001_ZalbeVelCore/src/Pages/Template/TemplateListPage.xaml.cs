@@ -5,7 +5,6 @@
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels.Template;
 using MvvmCross;
-using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms.Xaml;
 

@@ -1,4 +1,3 @@
-using ZalbeVel.Core.Components;
 using ZalbeVel.Core.ViewModels.Template;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

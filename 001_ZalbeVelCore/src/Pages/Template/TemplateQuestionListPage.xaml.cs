@@ -1,5 +1,4 @@
 using System;
-using ZalbeVel.Core.Components;
 using ZalbeVel.Core.ViewModels.Template;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

@@ -1,4 +1,3 @@
-using ZalbeVel.Core.Resources;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

@@ -4,10 +4,8 @@
  */
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels;
-using ZalbeVel.Core.ViewModels.Treatment;
 using ZalbeVel.Core.ViewModels.Template;
 using MvvmCross;
-using MvvmCross.Forms.Presenters.Attributes;
 using MvvmCross.Forms.Views;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

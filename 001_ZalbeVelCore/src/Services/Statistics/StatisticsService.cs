@@ -12,8 +12,6 @@ using System.Linq;
 using ZalbeVel.Core.Models.Entities;
 using ZalbeVel.Core.Services;
 using MvvmCross;
-using ZalbeVel.Core.Services.Data;
-using ZalbeVel.Core.Models.ViewModels;
 using Microsoft.AppCenter.Analytics;
 
 namespace ZalbeVel.Core.Services.Statistics

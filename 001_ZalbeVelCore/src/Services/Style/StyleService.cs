@@ -11,7 +11,6 @@
 using System;
 using System.ComponentModel;
 using System.Runtime.CompilerServices;
-using ZalbeVel.Core.Helpers;
 using MvvmCross;
 using Xamarin.Forms;
 

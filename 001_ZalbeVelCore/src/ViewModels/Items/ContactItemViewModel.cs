@@ -3,6 +3,7 @@ using System.Windows.Input;
 using ZalbeVel.Core.Models.EntitiesOld;
 using MvvmCross.Commands;
 using Xamarin.Essentials;
+using Contact = ZalbeVel.Core.Models.EntitiesOld.Contact;
 
 namespace ZalbeVel.Core.ViewModels.Items
 {

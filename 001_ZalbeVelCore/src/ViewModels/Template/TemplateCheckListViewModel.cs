@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using ZalbeVel.Core.Models.Entities;
-using ZalbeVel.Core.Resources.Routes;
 using MvvmCross.Commands;
 
 namespace ZalbeVel.Core.ViewModels.Template

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using ZalbeVel.Core.Controls;
 using ZalbeVel.Core.Models.Entities;
-using ZalbeVel.Core.Resources.Routes;
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels.Items;
 using MvvmCross;

@@ -3,10 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalbeVel.Core.Bootstrap;
 using ZalbeVel.Core.Models.Entities;
-using ZalbeVel.Core.ViewModels.Popups;
-using ZalbeVel.Core.ViewModels.Templates;
 using MvvmCross.Commands;
 using Xamarin.Forms;
 

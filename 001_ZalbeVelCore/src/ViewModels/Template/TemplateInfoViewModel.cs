@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using ZalbeVel.Core.Models.Entities;
-using ZalbeVel.Core.ViewModels.Templates;
 using MvvmCross.ViewModels;
 
 namespace ZalbeVel.Core.ViewModels.Template

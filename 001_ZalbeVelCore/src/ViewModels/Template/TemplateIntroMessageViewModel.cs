@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Input;
-using ZalbeVel.Core.Bootstrap;
 using ZalbeVel.Core.Models.Entities;
-using ZalbeVel.Core.ViewModels.Templates;
 using MvvmCross.Commands;
 using Xamarin.Forms;
 

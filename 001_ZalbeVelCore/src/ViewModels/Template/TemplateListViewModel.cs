@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalbeVel.Core.Bootstrap;
 using ZalbeVel.Core.Models.Entities;
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels.Items;
-using ZalbeVel.Core.ViewModels.Templates;
 using MvvmCross;
 using MvvmCross.Commands;
 

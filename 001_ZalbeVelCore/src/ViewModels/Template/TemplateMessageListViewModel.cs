@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using System.Windows.Input;
-using ZalbeVel.Core.Bootstrap;
 using ZalbeVel.Core.Models.Entities;
 using ZalbeVel.Core.ViewModels.Items;
-using ZalbeVel.Core.ViewModels.Templates;
 using MvvmCross.Commands;
 using Xamarin.Forms;
 

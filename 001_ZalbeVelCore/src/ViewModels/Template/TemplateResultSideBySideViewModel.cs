@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using ZalbeVel.Core.Models.Entities;
 using ZalbeVel.Core.Models.Entities.Results;
-using ZalbeVel.Core.Resources.Routes;
 using ZalbeVel.Core.Services;
 using MvvmCross;
 using MvvmCross.Commands;
