@@ -3,6 +3,9 @@ using ZalbeVel.Droid.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ResolutionGroupName("ZalbeVel")]
+[assembly: ExportEffect(typeof(ContentPaddingPageLeftTopRightEffect), "ContentPaddingPageLeftTopRightEffect")]
+
 namespace ZalbeVel.Droid.Effects
 {
     class ContentPaddingPageLeftTopRightEffect : PlatformEffect

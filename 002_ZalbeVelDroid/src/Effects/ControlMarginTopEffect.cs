@@ -3,6 +3,8 @@ using ZalbeVel.Droid.Effects;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportEffect(typeof(ControlMarginTopEffect), "ControlMarginTopEffect")]
+
 namespace ZalbeVel.Droid.Effects
 {
     class ControlMarginTopEffect : PlatformEffect

@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ZalbeVel.Droid.Effects;
 
+[assembly: ExportEffect(typeof(PagePaddingBotEffect), "PagePaddingBotEffect")]
+
 namespace ZalbeVel.Droid.Effects
 {
     public class PagePaddingBotEffect: PlatformEffect

@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ZalbeVel.Droid.Effects;
 
+[assembly: ExportEffect(typeof(PagePaddingFullEffect), "PagePaddingFullEffect")]
+
 namespace ZalbeVel.Droid.Effects
 {
     class PagePaddingFullEffect : PlatformEffect

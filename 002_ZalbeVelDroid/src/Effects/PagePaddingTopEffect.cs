@@ -3,6 +3,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 using ZalbeVel.Droid.Effects;
 
+[assembly: ExportEffect(typeof(PagePaddingTopEffect), "PagePaddingTopEffect")]
+
 namespace ZalbeVel.Droid.Effects
 {
     public class PagePaddingTopEffect : PlatformEffect

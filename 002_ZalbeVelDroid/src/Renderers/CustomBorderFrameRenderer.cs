@@ -1,9 +1,11 @@
 using Android.Content;
 using Android.Graphics.Drawables;
 using ZalbeVel.Core.Controls;
+using ZalbeVel.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CustomBorderFrame), typeof(CustomBorderFrameRenderer))]
 namespace ZalbeVel.Droid.Renderers
 {
     /// <summary>

@@ -8,6 +8,7 @@ using ZalbeVel.Droid.Renderers;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(CustomGradientColorStack), typeof(CustomGradientColorStackRenderer))]
 namespace ZalbeVel.Droid.Renderers
 {
     /// <summary>
