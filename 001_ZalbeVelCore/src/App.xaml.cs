@@ -17,6 +17,7 @@ namespace ZalbeVel.Core
         public App()
         {
             InitializeComponent();
+            ApplyTheme();
         }
 
         public static void ApplyTheme()

@@ -1,6 +1,7 @@
 // Stand-in for MvvmCross's navigation service (MvvmCross is not served here): builds the view model
 // through the container, runs Prepare and Initialize, and hands it to the view presenter.
 using System;
+using System.Threading;
 using System.Threading.Tasks;
 using MvvmCross.Presenters;
 using MvvmCross.ViewModels;
@@ -37,6 +38,21 @@ namespace MvvmCross.Navigation
         public Task<bool> Navigate(Type viewModelType) => Show(null, viewModelType);
 
         private async Task<bool> Show(Action<IMvxViewModel> prepare, Type viewModelType)
+        {
+            // Counted as work in flight on the UI thread's context, as an async command is.
+            var context = SynchronizationContext.Current;
+            context?.OperationStarted();
+            try
+            {
+                return await Present(prepare, viewModelType);
+            }
+            finally
+            {
+                context?.OperationCompleted();
+            }
+        }
+
+        private async Task<bool> Present(Action<IMvxViewModel> prepare, Type viewModelType)
         {
             var viewModel = (IMvxViewModel)Mvx.IoCProvider.IoCConstruct(viewModelType);
             viewModel.Prepare();
