@@ -56,6 +56,8 @@ namespace ZalbeVel.Phone
         {
             Directory.CreateDirectory(dataFolder);
             Environment.SetEnvironmentVariable("HOME", Path.GetFullPath(dataFolder));
+            // The personal folder (HOME/Documents on this runtime), where SQLiteService keeps the database.
+            Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             CloseApplicationService.Closed = false;
             var phone = new Phone();
             Console.SetOut(new TeeWriter(Console.Out is TeeWriter tee ? tee.Inner : Console.Out, phone._output));
