@@ -16,6 +16,17 @@ namespace ZalbeVel.Tests
             return Phone.Phone.Boot(dataFolder ?? NewFolder());
         }
 
+        /// <summary>A phone whose first launch saved the postal code: the app starts on Home.</summary>
+        protected static Phone.Phone BootAtHome(string zipCode = "75000", string dataFolder = null)
+        {
+            dataFolder = dataFolder ?? NewFolder();
+            Boot(dataFolder);
+            using (var db = new SQLite.SQLiteConnection(Path.Combine(dataFolder, "Documents", "zalbevel.db")))
+                db.Execute("insert into Settings (CodePostal, CguAccepted) values (?, 1)", zipCode);
+            SQLite.SQLiteAsyncConnection.ResetPool();
+            return Boot(dataFolder);
+        }
+
         protected static string NewFolder() => Path.Combine(Path.GetTempPath(), "zalbevel-tests", Guid.NewGuid().ToString("N"));
     }
 }

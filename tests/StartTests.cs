@@ -10,5 +10,12 @@ namespace ZalbeVel.Tests
             var phone = Boot();
             Assert.Contains("StartupCarouselPage", phone.Screen());
         }
+
+        [Fact]
+        public void StartWithASavedPostalCodeShowsHomeAlone()
+        {
+            var phone = BootAtHome();
+            Assert.Contains("== HomePage", phone.Screen());
+        }
     }
 }

@@ -253,12 +253,24 @@ namespace ZalbeVel.Phone
             {
                 case FileImageSource file:
                     return file.File;
-                case StreamImageSource stream when stream.Stream?.Target != null:
-                    var target = stream.Stream.Target;
-                    return target.GetType().GetFields().Select(f => f.GetValue(target)).OfType<string>().FirstOrDefault();
+                case StreamImageSource stream:
+                    return CapturedName(stream.Stream);
                 default:
                     return null;
             }
+        }
+
+        /// <summary>The resource name that the stream's delegate captured (FromResource wraps it in FromStream).</summary>
+        private static string CapturedName(Delegate loader)
+        {
+            foreach (var value in loader?.Target?.GetType().GetFields().Select(f => f.GetValue(loader.Target)) ?? Enumerable.Empty<object>())
+            {
+                if (value is string name)
+                    return name.Replace("ZalbeVel.Core.Images.", "");
+                if (value is Delegate inner && CapturedName(inner) is string innerName)
+                    return innerName;
+            }
+            return null;
         }
 
         #endregion
