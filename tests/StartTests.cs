@@ -1,3 +1,4 @@
+using System.IO;
 using Xunit;
 
 namespace ZalbeVel.Tests
@@ -8,7 +9,9 @@ namespace ZalbeVel.Tests
         public void FirstStartShowsTheCarouselOverHome()
         {
             var phone = Boot();
-            Assert.Contains("StartupCarouselPage", phone.Screen());
+            Assert.Contains("== StartupCarouselPage", phone.Screen());
+            var navigation = ((Xamarin.Forms.NavigationPage)Xamarin.Forms.Application.Current.MainPage).Navigation;
+            Assert.Equal("HomePage", navigation.NavigationStack[0].GetType().Name);
         }
 
         [Fact]
@@ -16,6 +19,52 @@ namespace ZalbeVel.Tests
         {
             var phone = BootAtHome();
             Assert.Contains("== HomePage", phone.Screen());
+            Assert.Contains("(image homeIllu.png)", phone.Screen());
+        }
+
+        [Fact]
+        public void DatabaseOfAnotherVersionIsReplacedAndKeepsThePostalCode()
+        {
+            var folder = NewFolder();
+            BootAtHome("59000", folder);
+            var file = Path.Combine(folder, "Documents", "zalbevel.db");
+            using (var db = new SQLite.SQLiteConnection(file))
+            {
+                db.Execute("delete from Contact");
+                db.Execute("pragma user_version = 15");
+            }
+            SQLite.SQLiteAsyncConnection.ResetPool();
+
+            var phone = Boot(folder);
+
+            Assert.Contains("== HomePage", phone.Screen());
+            using (var db = new SQLite.SQLiteConnection(file))
+            {
+                Assert.Equal(16, db.ExecuteScalar<int>("pragma user_version"));
+                Assert.Equal("59000", db.ExecuteScalar<string>("select CodePostal from Settings"));
+                Assert.True(db.ExecuteScalar<int>("select count(*) from Contact") > 0);
+            }
+        }
+
+        [Theory]
+        [InlineData("Transport", "TemplateIndicationsQuestionPage")]
+        [InlineData("Arrêt de travail", "AtListFavorisPage")]
+        [InlineData("Dispositifs médicaux", "TemplateListPage")]
+        public void TileOpensItsCategoryAndBackReturnsHome(string tile, string page)
+        {
+            var phone = BootAtHome();
+            phone.Do("tap " + tile);
+            Assert.Equal(page, phone.CurrentPage.GetType().Name);
+            phone.Do("back");
+            Assert.Contains("== HomePage", phone.Screen());
+        }
+
+        [Fact]
+        public void BackOnHomeClosesTheApp()
+        {
+            var phone = BootAtHome();
+            phone.Do("back");
+            Assert.True(phone.Closed);
         }
     }
 }

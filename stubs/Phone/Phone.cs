@@ -73,6 +73,9 @@ namespace ZalbeVel.Phone
         {
             for (var i = 0; i < 10; i++)
             {
+                // A page sends its alerts once a platform shows it.
+                if (Application.Current?.MainPage != null)
+                    Application.Current.MainPage.IsPlatformEnabled = true;
                 _context.Settle();
                 var page = CurrentPage;
                 if (page == _appeared || Alert != null)

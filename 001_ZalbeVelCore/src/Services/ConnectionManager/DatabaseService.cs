@@ -114,9 +114,8 @@ namespace ZalbeVel.Core.Services.ConnectionManager
                 settings.CguAccepted = 1;
                 Trace("ApplySettings action update settings in bdd with codePostal = " + connectionInfo.CodePostal);
 
-                // This call is not awaited, so the insert may still be running when the method
-                // returns.
-                connection.InsertAsync(settings);
+                // Waited for, so that the first read of the settings finds the postal code.
+                connection.InsertAsync(settings).Wait();
                 Trace("ApplySettings settings updated");
             }
             else
