@@ -114,6 +114,7 @@ namespace ZalbeVel.Core.ViewModels.Template
                 return new MvxCommand(
                         () =>
                         {
+                            ContextService.AddLevelBreadCrumbs(MltpCollapse.ButtonText);
                             internalNavService.GoNextScreen(MltpCollapse);
                         });
             }
