@@ -8,6 +8,7 @@ using ZalbeVel.Core.Models;
 using ZalbeVel.Core.Models.Entities;
 using ZalbeVel.Core.Models.EntitiesOld;
 using ZalbeVel.Core.Services;
+using ZalbeVel.Core.ViewModels.Template;
 using MvvmCross;
 using MvvmCross.Commands;
 using Xamarin.Essentials;
@@ -30,6 +31,7 @@ namespace ZalbeVel.Core.ViewModels.Settings
 			set
 			{
 				SetProperty(ref _selectedItem, value);
+				DeptSelected = value != null;
 			}
 		}
 
@@ -247,6 +249,8 @@ namespace ZalbeVel.Core.ViewModels.Settings
 			BtnTextColor = Color.FromHex("#FFFFFF");
 
 			UnderListVisible = true;
+
+			Items = TemplateValidateDeptViewModel.GetAllOrganism(_dataService);
 
 			FormattedString cgutext = new FormattedString();
 

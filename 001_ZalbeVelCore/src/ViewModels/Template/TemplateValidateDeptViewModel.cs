@@ -159,7 +159,7 @@ namespace ZalbeVel.Core.ViewModels.Template
 			Question = _mltpQuestions.Questions.First() as YesNoQuestion;
 
 			// Suggestions must be filled before the current department is looked up in them.
-			SetAllOrganism();
+			Suggestions = GetAllOrganism(_dataService);
 
 			_numDept = _dataService.GetCurrentDeptCode();
 			// First throws when no suggestion carries the current department code, so the stored
@@ -173,12 +173,13 @@ namespace ZalbeVel.Core.ViewModels.Template
 
 		/// <summary>
 		/// Builds one suggestion per distinct organism, zip code and department triple; two
-		/// contacts sharing all three yield one entry.
+		/// contacts sharing all three yield one entry. Also fills the lists of the settings and
+		/// change of department screens.
 		/// </summary>
-		private void SetAllOrganism()
+		internal static ObservableCollection<CPAMcode> GetAllOrganism(IDataService dataService)
 		{
 			ObservableCollection<CPAMcode> codes = new ObservableCollection<CPAMcode>();
-			List<Contact> contacts = _dataService.GetAllContacts();
+			List<Contact> contacts = dataService.GetAllContacts();
 
 			foreach (Contact contact in contacts)
 			{
@@ -201,7 +202,7 @@ namespace ZalbeVel.Core.ViewModels.Template
 				}
 			}
 
-			Suggestions = codes;
+			return codes;
 		}
 
 		/// <summary>
