@@ -115,7 +115,7 @@ namespace ZalbeVel.Phone
                 case null:
                     return;
                 case Label label:
-                    Add(label.FormattedText?.ToString() ?? label.Text, label, rowTap);
+                    Add(label.FormattedText?.ToString() ?? label.Text, label, Tapper(label) ?? rowTap);
                     return;
                 case Button button:
                     Add($"[{button.Text}]", button, () => ((IButtonController)button).SendClicked());
