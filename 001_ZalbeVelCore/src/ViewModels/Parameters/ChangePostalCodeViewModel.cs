@@ -1,9 +1,11 @@
 using System;
+using System.Collections.ObjectModel;
 using System.Windows.Input;
 using MvvmCross.Commands;
 using ZalbeVel.Core.Models;
 using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels.Items;
+using ZalbeVel.Core.ViewModels.Template;
 using ZalbeVel.Core.Models.EntitiesOld;
 using MvvmCross;
 
@@ -30,6 +32,20 @@ namespace ZalbeVel.Core.ViewModels.Parameters
             }
         }
 
+
+        ObservableCollection<CPAMcode> _items;
+        public ObservableCollection<CPAMcode> Items
+        {
+            get
+            {
+                return _items;
+            }
+            set
+            {
+                _items = value;
+                RaisePropertyChanged("Items");
+            }
+        }
 
         string _deptInUse;
         public string DeptInUse
@@ -96,6 +112,7 @@ namespace ZalbeVel.Core.ViewModels.Parameters
             // Filled after the navbar setup so the page opens already showing the department in
             // use.
             DeptInUse = _dataService.GetCurrentDeptCode();
+            Items = TemplateValidateDeptViewModel.GetAllOrganism(_dataService);
         }
     }
 }
