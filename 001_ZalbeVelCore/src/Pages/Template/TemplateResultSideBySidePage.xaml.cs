@@ -6,14 +6,11 @@ namespace ZalbeVel.Core.Pages.Template
 {
     public partial class TemplateResultSideBySidePage
     {
-        private TemplateResultMessageViewModel _vm;
+        private TemplateResultSideBySideViewModel _vm;
         
         public TemplateResultSideBySidePage()
         {
             InitializeComponent();
-            // This page shares the message result view model. It is read once, so a later
-            // BindingContext is never seen.
-            _vm = (TemplateResultMessageViewModel) BindingContext;
 
         }
 
@@ -24,6 +21,8 @@ namespace ZalbeVel.Core.Pages.Template
         protected override bool OnBackButtonPressed()
         {
             bool val = false;
+            // The context is set after construction, so it is read on each press.
+            _vm = (TemplateResultSideBySideViewModel) BindingContext;
             
             if (_vm != null)
             {
