@@ -178,7 +178,9 @@ namespace ZalbeVel.Phone
         private static string Display(Picker picker, object item)
         {
             var probe = new Label { BindingContext = item };
-            probe.SetBinding(Label.TextProperty, picker.ItemDisplayBinding);
+            // A binding applies to one target only: the probe takes a copy of the picker's.
+            var binding = (Binding)picker.ItemDisplayBinding;
+            probe.SetBinding(Label.TextProperty, new Binding(binding.Path, BindingMode.OneWay, binding.Converter, binding.ConverterParameter, binding.StringFormat));
             return probe.Text;
         }
 
