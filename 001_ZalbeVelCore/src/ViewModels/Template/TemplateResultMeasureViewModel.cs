@@ -123,7 +123,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
             Title = _parameter.Title;
             Description = _parameter.Description;
-            PDF = ContextService.PDFRessource.Link;
+            PDF = ContextService.PDFRessource?.Link;
 
             NextContentButtonText = _parameter.NextContentButtonText;
         }
