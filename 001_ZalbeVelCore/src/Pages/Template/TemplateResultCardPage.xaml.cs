@@ -14,15 +14,14 @@ namespace ZalbeVel.Core.Pages.Template
         public TemplateResultCardPage()
         {
             InitializeComponent();
-            // This is captured once at construction. If it is null, back presses fall through to
-            // default navigation.
-            _vm = (TemplateResultCardViewModel)DataContext;
         }
 
         protected override bool OnBackButtonPressed()
         {
             // False leaves back handling to the platform when no view model exists.
             var ret = false;
+            // Read on each press: the context is set after construction.
+            _vm = (TemplateResultCardViewModel)DataContext;
             if (_vm != null)
             {
                 ret = _vm.BackButtonPressed();

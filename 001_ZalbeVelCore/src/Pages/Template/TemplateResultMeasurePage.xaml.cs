@@ -12,9 +12,6 @@ namespace ZalbeVel.Core.Pages.Template
         public TemplateResultMeasurePage()
         {
             InitializeComponent();
-            // Read once after the XAML loads, so a BindingContext set later is never seen. A null
-            // context passes the cast; any other type throws.
-            _vm = (TemplateResultMeasureViewModel) BindingContext;
         }
 
 
@@ -26,6 +23,9 @@ namespace ZalbeVel.Core.Pages.Template
         {
             bool val = false;
             
+            // Read on each press: the context is set after construction. Any other type throws.
+            _vm = (TemplateResultMeasureViewModel) BindingContext;
+
             if (_vm != null)
             {
                 val = _vm.BackButtonPressed();

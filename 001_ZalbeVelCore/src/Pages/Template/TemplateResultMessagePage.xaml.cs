@@ -13,9 +13,6 @@ namespace ZalbeVel.Core.Pages.Template
         public TemplateResultMessagePage()
         {
             InitializeComponent();
-            // Read once after the XAML loads, so a BindingContext set later is never seen. A null
-            // context passes the cast; any other type throws.
-            _vm = (TemplateResultMessageViewModel) BindingContext;
 
         }
 
@@ -27,6 +24,9 @@ namespace ZalbeVel.Core.Pages.Template
         {
             bool val = false;
             
+            // Read on each press: the context is set after construction. Any other type throws.
+            _vm = (TemplateResultMessageViewModel) BindingContext;
+
             if (_vm != null)
             {
                 val = _vm.BackButtonPressed();
