@@ -22,7 +22,7 @@ namespace ZalbeVel.Tests
             phone.Do("tap Travail physique léger");
             Assert.Contains("== TemplateResultMessagePage « Entorse de la cheville »", phone.Screen());
             Assert.Contains("7 jours", phone.Screen());
-            phone.Do("tap Ouvrir le mémo PDF");
+            phone.Do("tap Consulter le mémo PDF");
             Assert.Contains("at_entorse.pdf", phone.Output);
         }
 
