@@ -226,7 +226,9 @@ namespace ZalbeVel.Core.ViewModels.Template
 				yesNoQuestion.Description = Question.Description;
 			}
 
-			if (_deptTensionService.IsInTension(ContextService.TitleFourthLevel, dept))
+			// The specialty chosen in the list, whichever path led to it (the fourth breadcrumb is
+			// another label when the list was opened from the aid amounts).
+			if (_deptTensionService.IsInTension((string)ContextService.Data, dept))
 			{
 				yesNoQuestion.NextYesContent = Question.NextYesContent;
 				yesNoQuestion.NextNoContent = null;
