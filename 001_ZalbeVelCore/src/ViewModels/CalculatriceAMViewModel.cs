@@ -146,6 +146,8 @@ namespace ZalbeVel.Core.ViewModels
             {
                 if (Info != null)
                 {
+                    // The information page's back button removes a breadcrumb: add one for it.
+                    ContextService.AddLevelBreadCrumbs("Complément d'information");
                     GoToNextScreen(Info);
                 }
             }
