@@ -13,14 +13,14 @@ namespace ZalbeVel.Core.Pages
         public CalculOutputAMPage()
         {
             InitializeComponent();
-            // This is read once in the constructor, so a DataContext assigned later is never seen.
-            _vm = (CalculOutputAMViewModel)DataContext;
         }
 
         protected override bool OnBackButtonPressed()
         {
             // With no view model, false lets the platform run its default back behaviour.
             var ret = false;
+            // Read on each press: the context is set after construction.
+            _vm = (CalculOutputAMViewModel)DataContext;
             if (_vm != null)
             {
                 ret = _vm.BackButtonPressed();

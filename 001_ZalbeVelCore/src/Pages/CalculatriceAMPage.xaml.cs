@@ -12,9 +12,6 @@ namespace ZalbeVel.Core.Pages
         public CalculatriceAMPage()
         {
             InitializeComponent();
-            // This is null when the DataContext is not yet set at construction time. Back handling
-            // then returns false.
-            _vm = (CalculatriceAMViewModel)DataContext;
         }
 
         protected void Entry_TextChanged(object sender, TextChangedEventArgs e)
@@ -37,6 +34,8 @@ namespace ZalbeVel.Core.Pages
             // The view model decides whether the back press is consumed. Without a view model the
             // default back navigation happens.
             var ret = false;
+            // Read on each press: the context is set after construction.
+            _vm = (CalculatriceAMViewModel)DataContext;
             if (_vm != null)
             {
                 ret = _vm.BackButtonPressed();
