@@ -124,7 +124,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
 
             Description = _parameter.Description;
-            PDF = ContextService.PDFRessource.Link;
+            PDF = ContextService.PDFRessource?.Link;
 
             NextContentButtonText = _parameter.NextContentButtonText;
         }

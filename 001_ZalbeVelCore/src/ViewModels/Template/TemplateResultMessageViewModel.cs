@@ -234,7 +234,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             NextContentButtonText = _parameter.NextContentButtonText;
             NextContent = _parameter.NextContent;
 
-            PDF = ContextService.PDFRessource.Link;
+            PDF = ContextService.PDFRessource?.Link;
         }
     }
 }
