@@ -173,7 +173,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 
             // Marks memo as the active bottom-menu tab, which also deselects the other three tabs.
             menuNavBarViewModel.SelectMemo();
-            TitrePage = "Presciption de metformine";
+            TitrePage = "Prescription de metformine";
 
             IntentVMMoins60 = new ItemCollapseViewModel(_intentMoins60);
             IntentVM45_59 = new ItemCollapseViewModel(_intent45_59);

@@ -147,7 +147,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 
             // Same as the dose page: memo stays the highlighted tab for the metformin pages.
             menuNavBarViewModel.SelectMemo();
-            TitrePage = "Presciption de metformine";
+            TitrePage = "Prescription de metformine";
 
             IntentVMStopMoment = new ItemCollapseViewModel(_intentStopMoment);
             IntentVMStopDef = new ItemCollapseViewModel(_intentStopDef);

@@ -130,7 +130,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 			await base.Initialize();
 
 			menuNavBarViewModel.SelectMemo();
-			TitrePage = "Presciption de metformine";
+			TitrePage = "Prescription de metformine";
 			ToleranceVM = new ItemCollapseViewModel(_tolerance);
 			ObservanceVM = new ItemCollapseViewModel(_observance);
 
