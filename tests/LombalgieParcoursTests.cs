@@ -7,14 +7,6 @@ namespace ZalbeVel.Tests
     /// <summary>Low back pain (J19) and care pathways (J20), from Home.</summary>
     public class LombalgieParcoursTests : PhoneTest
     {
-        private static Phone.Phone Run(params string[] commands)
-        {
-            var phone = BootAtHome();
-            foreach (var command in commands)
-                phone.Do(command);
-            return phone;
-        }
-
         [Fact]
         public void AcuteLowBackPainWithoutWarningSignEndsOnTheAdvice()
         {

@@ -7,14 +7,6 @@ namespace ZalbeVel.Tests
     /// <summary>Radiography, lower-limb MRI, undernutrition, weight loss and metformin, run from Home.</summary>
     public class MemoTreesPart2Tests : PhoneTest
     {
-        private static Phone.Phone Run(params string[] commands)
-        {
-            var phone = BootAtHome();
-            foreach (var command in commands)
-                phone.Do(command);
-            return phone;
-        }
-
         private static readonly string[] Cno = { "tap Compléments nutritionnels oraux", "tap Commencer" };
 
         [Fact]

@@ -5,14 +5,6 @@ namespace ZalbeVel.Tests
     /// <summary>Memo trees built in code: transport, medical devices, antibiotics, antihypertensives.</summary>
     public class MemoTreesTests : PhoneTest
     {
-        private static Phone.Phone Run(params string[] commands)
-        {
-            var phone = BootAtHome();
-            foreach (var command in commands)
-                phone.Do(command);
-            return phone;
-        }
-
         [Theory]
         [InlineData("tap Non", "Véhicule personnel ou transport en commun", "Veuillez réaliser une demande d’accord préalable")]
         [InlineData("tap Oui,tap Oui", "Ambulance", "Absence de réponse pendant 15 jours vaut accord")]

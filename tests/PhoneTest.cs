@@ -27,6 +27,15 @@ namespace ZalbeVel.Tests
             return Boot(dataFolder);
         }
 
+        /// <summary>Runs the user's commands from Home.</summary>
+        protected static Phone.Phone Run(params string[] commands)
+        {
+            var phone = BootAtHome();
+            foreach (var command in commands)
+                phone.Do(command);
+            return phone;
+        }
+
         protected static string NewFolder() => Path.Combine(Path.GetTempPath(), "zalbevel-tests", Guid.NewGuid().ToString("N"));
     }
 }
