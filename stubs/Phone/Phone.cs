@@ -32,7 +32,10 @@ namespace ZalbeVel.Phone
         private readonly StringBuilder _output = new StringBuilder();
         private Page _appeared;
 
-        public AlertArguments Alert { get; private set; }
+        private readonly List<AlertArguments> _alerts = new List<AlertArguments>();
+
+        /// <summary>The alert on top; an alert shown while another waits covers it, as on the phone.</summary>
+        public AlertArguments Alert => _alerts.LastOrDefault();
         public bool Closed => CloseApplicationService.Closed;
 
         /// <summary>What the app and the phone printed since the start (alerts, dialled numbers...).</summary>
@@ -63,7 +66,7 @@ namespace ZalbeVel.Phone
             Console.SetOut(new TeeWriter(Console.Out is TeeWriter tee ? tee.Inner : Console.Out, phone._output));
             SynchronizationContext.SetSynchronizationContext(phone._context);
             phone._context.Waiting = () => phone.Alert != null;
-            MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, alert) => phone.Alert = alert);
+            MessagingCenter.Subscribe<Page, AlertArguments>(phone, Page.AlertSignalName, (page, alert) => phone._alerts.Add(alert));
             Setup.Start();
             phone.Settle();
             return phone;
@@ -99,7 +102,7 @@ namespace ZalbeVel.Phone
             foreach (var shown in _shown)
                 text.AppendLine("  " + shown.Text);
             if (Alert != null)
-                text.AppendLine($"!! {Alert.Title}: {Alert.Message}  [{Alert.Accept}]" + (Alert.Cancel == null ? "" : $" [{Alert.Cancel}]"));
+                text.AppendLine($"!! {Alert.Title}: {Alert.Message}  " + string.Join(" ", new[] { Alert.Accept, Alert.Cancel }.Where(b => b != null).Select(b => $"[{b}]")));
             return text.ToString();
         }
 
@@ -334,7 +337,7 @@ namespace ZalbeVel.Phone
                 var alert = Alert;
                 if (!Same(name, alert.Accept) && !Same(name, alert.Cancel))
                     throw new ArgumentException($"the alert has no button {name}");
-                Alert = null;
+                _alerts.Remove(alert);
                 alert.SetResult(Same(name, alert.Accept));
                 return;
             }
