@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 using ZalbeVel.Core.ViewModels.Template;
 
@@ -48,9 +49,9 @@ namespace ZalbeVel.Tests
         {
             var phone = BootAtHome();
             phone.Do("tap Cotation");
-            phone.Do("tap Valider");
+            Assert.Contains("[Valider] (disabled)", phone.Screen());
             phone.Do("tap Non #2");
-            phone.Do("tap Valider");
+            Assert.Throws<ArgumentException>(() => phone.Do("tap Valider"));
             Assert.Contains("== YesNoRefreshPage", phone.Screen());
             Assert.False(Questions(phone).IsValidateEnabled);
             phone.Do("tap Oui #2");

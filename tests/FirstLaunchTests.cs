@@ -1,5 +1,8 @@
+using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using MvvmCross;
 using Xunit;
 using ZalbeVel.Core.Services;
@@ -9,12 +12,17 @@ namespace ZalbeVel.Tests
     /// <summary>First launch, CGU, contacts and change of department.</summary>
     public class FirstLaunchTests : PhoneTest
     {
-        /// <summary>The saved Settings rows (postal code, CGU accepted) of the phone's database.</summary>
-        private static string SavedSettings(string dataFolder)
+        /// <summary>
+        /// The saved Settings rows (postal code, CGU accepted) of the phone's database, once they read
+        /// expected or five seconds on: the app saves them without waiting.
+        /// </summary>
+        private static string SavedSettings(string dataFolder, string expected)
         {
-            SQLite.SQLiteAsyncConnection.ResetPool();
-            using (var db = new SQLite.SQLiteConnection(Path.Combine(dataFolder, "Documents", "zalbevel.db")))
-                return string.Join(";", db.QueryScalars<string>("select CodePostal || ',' || CguAccepted from Settings"));
+            string saved = null;
+            for (var clock = Stopwatch.StartNew(); saved != expected && clock.Elapsed.TotalSeconds < 5; Thread.Sleep(50))
+                using (var db = new SQLite.SQLiteConnection(Path.Combine(dataFolder, "Documents", "zalbevel.db")))
+                    saved = string.Join(";", db.QueryScalars<string>("select CodePostal || ',' || CguAccepted from Settings"));
+            return saved;
         }
 
         [Fact]
@@ -33,7 +41,7 @@ namespace ZalbeVel.Tests
             phone.Do("tap switch off");
             phone.Do("tap Démarrer");
             Assert.Contains("== HomePage", phone.Screen());
-            Assert.Equal("59000,1", SavedSettings(folder));
+            Assert.Equal("59000,1", SavedSettings(folder, "59000,1"));
 
             phone = Boot(folder);
             Assert.Contains("== HomePage", phone.Screen());
@@ -49,9 +57,9 @@ namespace ZalbeVel.Tests
             var phone = Boot(folder);
             phone.Do("tap Passer");
             phone.Do(onlyStep);
-            phone.Do("tap Démarrer");
+            Assert.Throws<ArgumentException>(() => phone.Do("tap Démarrer"));
             Assert.Contains("== SettingsPage", phone.Screen());
-            Assert.Equal("", SavedSettings(folder));
+            Assert.Equal("", SavedSettings(folder, ""));
         }
 
         [Fact]
@@ -96,7 +104,7 @@ namespace ZalbeVel.Tests
             phone.Do("pick 2A - CPAM de Corse-du-Sud");
             phone.Do("tap Valider");
             Assert.Contains("== HomePage", phone.Screen());
-            Assert.Equal("20000,1", SavedSettings(folder));
+            Assert.Equal("20000,1", SavedSettings(folder, "20000,1"));
             phone.Do("tap Contacts");
             Assert.Contains("04 12 34 56 01", phone.Screen());
             Assert.DoesNotContain("01 98 76 54", phone.Screen());
@@ -111,7 +119,7 @@ namespace ZalbeVel.Tests
             phone.Do("show");
             phone.Do("tap Valider");
             Assert.Contains("== ChangePostalCodePage", phone.Screen());
-            Assert.Equal("01000,1", SavedSettings(folder));
+            Assert.Equal("01000,1", SavedSettings(folder, "01000,1"));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xunit;
 using ZalbeVel.Core.Services.Context;
@@ -25,6 +26,8 @@ namespace ZalbeVel.Tests
         {
             var phone = Run("tap Lombalgie commune", "tap Commencer", "tap Depuis plus de trois mois");
             Assert.Contains("== TemplateCollapsePage « Lombalgie chronique »", phone.Screen());
+            // A group without rows takes no tap.
+            Assert.Throws<ArgumentException>(() => phone.Do("tap Examens"));
             phone.Do("tap Conseils au patient");
             Assert.Contains("== TemplateMessagePage « Lombalgie chronique »", phone.Screen());
             Assert.Contains("Restez actif", phone.Screen());

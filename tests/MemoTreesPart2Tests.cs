@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -115,7 +116,7 @@ namespace ZalbeVel.Tests
 
         [Theory]
         [InlineData("80", "77", "Perte de poids : 3.8 %", false)]
-        [InlineData("80", "75.5", "Perte de poids : 5.6 %", true)]
+        [InlineData("70", "66,5", "Perte de poids : 5.0 %", true)]
         [InlineData("70", "75", "Perte de poids : 0 %", false)]
         public void WeightLossIsRedFromFivePercent(string usual, string current, string text, bool red)
         {
@@ -134,8 +135,8 @@ namespace ZalbeVel.Tests
             var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids", "type Poids habituel = " + usual }).ToArray());
             if (current != null)
                 phone.Do("type Poids actuel = " + current);
-            phone.Do("tap Calculer");
-            Assert.DoesNotContain("Perte de poids :", phone.Screen());
+            Assert.Contains("[Calculer] (disabled)", phone.Screen());
+            Assert.Throws<ArgumentException>(() => phone.Do("tap Calculer"));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 namespace ZalbeVel.Tests
@@ -54,8 +55,9 @@ namespace ZalbeVel.Tests
         [Fact]
         public void ValidateStaysOffWhileTheAnswersLeadNowhere()
         {
-            var phone = Run("tap Dispositifs médicaux", "tap Lits médicaux", "tap Oui", "tap Non #2", "tap Valider");
-            Assert.Contains("== TemplateQuestionListPage", phone.Screen());
+            var phone = Run("tap Dispositifs médicaux", "tap Lits médicaux", "tap Oui", "tap Non #2");
+            Assert.Contains("[Valider] (disabled)", phone.Screen());
+            Assert.Throws<ArgumentException>(() => phone.Do("tap Valider"));
             phone.Do("tap Oui #3");
             phone.Do("tap Valider");
             Assert.Contains("Je prescris la location d’un lit spécifique", phone.Screen());

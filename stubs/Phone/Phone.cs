@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Runtime.CompilerServices;
@@ -62,6 +63,8 @@ namespace ZalbeVel.Phone
             // The personal folder (HOME/Documents on this runtime), where SQLiteService keeps the database.
             Environment.GetFolderPath(Environment.SpecialFolder.Personal, Environment.SpecialFolderOption.Create);
             CloseApplicationService.Closed = false;
+            // The app's users are French: their phones read and write numbers in French.
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
             var phone = new Phone();
             Console.SetOut(new TeeWriter(Console.Out is TeeWriter tee ? tee.Inner : Console.Out, phone._output));
             SynchronizationContext.SetSynchronizationContext(phone._context);
@@ -100,7 +103,7 @@ namespace ZalbeVel.Phone
             if (page is ContentPage content)
                 Walk(content.Content, null);
             foreach (var shown in _shown)
-                text.AppendLine("  " + shown.Text);
+                text.AppendLine("  " + shown.Text + (shown.Element is Button && !Enabled(shown.Element) ? " (disabled)" : ""));
             if (Alert != null)
                 text.AppendLine($"!! {Alert.Title}: {Alert.Message}  " + string.Join(" ", new[] { Alert.Accept, Alert.Cancel }.Where(b => b != null).Select(b => $"[{b}]")));
             return text.ToString();
@@ -311,7 +314,8 @@ namespace ZalbeVel.Phone
                     break;
                 case "swipe":
                     var carousel = Find<CarouselView>(_ => true);
-                    carousel.Position += argument == "back" ? -1 : 1;
+                    var cards = carousel.ItemsSource?.Cast<object>().Count() ?? 0;
+                    carousel.Position = Math.Max(0, Math.Min(cards - 1, carousel.Position + (argument == "back" ? -1 : 1)));
                     break;
                 case "back":
                     if (!Application.Current.MainPage.SendBackButtonPressed())
@@ -344,12 +348,18 @@ namespace ZalbeVel.Phone
             var shown = Match(name, rank);
             if (shown.Tap == null)
                 throw new ArgumentException($"nothing happens on a tap on {shown.Text}");
+            if (!Enabled(shown.Element))
+                throw new ArgumentException($"{shown.Text} is disabled: the tap does nothing");
             shown.Tap();
         }
 
         private void Type(string argument)
         {
             var (entry, value) = Target<InputView>(argument);
+            // A numeric keyboard offers digits, signs, the decimal point and comma and space alone.
+            var key = value.FirstOrDefault(c => !char.IsDigit(c) && "+-*/., ".IndexOf(c) < 0);
+            if (entry.Keyboard == Keyboard.Numeric && key != default(char))
+                throw new ArgumentException($"the numeric keyboard has no key {key}");
             entry.SetValue(entry is Editor ? Editor.TextProperty : entry is SearchBar ? SearchBar.TextProperty : Entry.TextProperty, value);
             if (entry is SearchBar search)
                 search.OnSearchButtonPressed();
@@ -406,6 +416,10 @@ namespace ZalbeVel.Phone
                 return (text.Substring(0, hash).Trim(), rank);
             return (text.Trim(), 1);
         }
+
+        /// <summary>A view takes touches when it and the views around it are enabled.</summary>
+        private static bool Enabled(Element element)
+            => !(element is VisualElement visual) || visual.IsEnabled && Enabled(visual.Parent);
 
         private static bool Same(string a, string b)
             => b != null && string.Equals(a?.Trim(), b.Trim(), StringComparison.OrdinalIgnoreCase);
