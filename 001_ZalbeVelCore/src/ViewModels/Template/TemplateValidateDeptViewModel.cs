@@ -227,8 +227,7 @@ namespace ZalbeVel.Core.ViewModels.Template
 				yesNoQuestion.Description = Question.Description;
 			}
 
-			// The specialty chosen in the list, whichever path led to it (the fourth breadcrumb is
-			// another label when the list was opened from the aid amounts).
+			// Asks whether the department is in tension for the specialty chosen in the list.
 			if (_deptTensionService.IsInTension((string)ContextService.Data, dept))
 			{
 				yesNoQuestion.NextYesContent = Question.NextYesContent;
