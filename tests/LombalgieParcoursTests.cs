@@ -31,6 +31,14 @@ namespace ZalbeVel.Tests
         }
 
         [Fact]
+        public void EndMessageWithoutButtonTextDrawsNoButton()
+        {
+            var phone = Run("tap Parcours de soins", "tap Syndrome du canal carpien", "tap Commencer", "tap Référentiel", "tap Forme sévère");
+            Assert.Contains("== TemplateMessagePage", phone.Screen());
+            Assert.DoesNotContain("[]", phone.Screen());
+        }
+
+        [Fact]
         public void CarePathwayRunsThroughItsInformationAndItsReferential()
         {
             var phone = Run("tap Parcours de soins", "tap Syndrome du canal carpien", "tap Commencer", "tap Informations");
