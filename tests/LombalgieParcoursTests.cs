@@ -87,6 +87,19 @@ namespace ZalbeVel.Tests
         }
 
         [Fact]
+        public void InformationIconsShowOnlyOnChoicesAndRowsThatCarryInformation()
+        {
+            var phone = Run("tap Lombalgie commune", "tap Commencer", "tap Entre un et trois mois", "tap Suivant",
+                            "tap InformationJaune.png #2");
+            Assert.Contains("== TemplateInfoPage « Arrêt de travail prolongé »", phone.Screen());
+            phone.Do("back");
+            phone.Do("tap Peur de la douleur");
+            phone.Do("tap Valider");
+            Assert.Contains("Encourager la reprise d'activité", phone.Screen());
+            Assert.Single(phone.Screen().Split('\n'), line => line.Contains("InformationJaune.png"));
+        }
+
+        [Fact]
         public void BackFromACollapseNextScreenKeepsTheBreadcrumbsOfTheList()
         {
             var phone = Run("tap Parcours de soins", "tap Lithiase biliaire", "tap Commencer", "tap Référentiel", "tap Suivi",

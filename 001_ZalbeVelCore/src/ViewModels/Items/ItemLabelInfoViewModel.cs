@@ -13,6 +13,7 @@ namespace ZalbeVel.Core.ViewModels.Items
     {
         public string Title { get; set; }
         public Information Info { get; set; }
+        public bool HasInformations => Info != null;
 
         public string InfoIndex { get; set; }
 
