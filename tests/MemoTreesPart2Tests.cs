@@ -63,6 +63,15 @@ namespace ZalbeVel.Tests
             Assert.Contains("ToleranceMetforminePage", phone.Screen());
         }
 
+        [Fact]
+        public void BackFromTheMetforminCarouselTakesItsLevelOffTheBreadcrumbs()
+        {
+            var phone = Run("tap Médicaments", "tap Prescription de metformine", "tap Commencer", "back", "back",
+                "tap Infections respiratoires hautes", "tap Angine aiguë", "tap Non", "tap Valider", "tap Mac Isaac ≥ 2", "tap TDR positif");
+            Assert.Contains("== TemplateResultMeasurePage « Angine aiguë »", phone.Screen());
+            Assert.Contains("Angine aiguë Mac Isaac ≥ 2 & TDR positif", phone.Screen());
+        }
+
         [Theory]
         [InlineData("Crâne", null, "TemplateResultMessagePage", "ne semble pas présenter d'indication pour une radiographie du crâne")]
         [InlineData("Crâne", "myélome", "TemplateResultMessagePage", "LAQK003")]
