@@ -65,6 +65,9 @@ namespace ZalbeVel.Tests
             Assert.Contains("(card 7/7)", phone.Screen());
             phone.Do("tap J'ai compris");
             Assert.Contains("== ParameterPage", phone.Screen());
+            // The replay returns to the Plus page that opened it: back leaves Plus, not to the guide.
+            phone.Do("back");
+            Assert.Contains("== HomePage", phone.Screen());
         }
 
         [Theory]

@@ -130,7 +130,8 @@ namespace ZalbeVel.Core.ViewModels
                     }
                     else
                     {
-                        Mvx.IoCProvider.Resolve<INavigationService>().GoParameterPage();
+                        // A replay from the Plus menu goes back to the Plus page that opened it.
+                        Mvx.IoCProvider.Resolve<INavigationService>().GoPreviousPage();
                     }
                 });
             }
