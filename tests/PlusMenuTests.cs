@@ -1,8 +1,6 @@
 using System;
-using MvvmCross;
 using Xamarin.Forms;
 using Xunit;
-using ZalbeVel.Core.Services;
 using ZalbeVel.Core.ViewModels.Parameters;
 
 namespace ZalbeVel.Tests
@@ -11,7 +9,7 @@ namespace ZalbeVel.Tests
     public class PlusMenuTests : PhoneTest
     {
         [Fact]
-        public void PlusShowsItsSixRowsAndASecondTapStaysThere()
+        public void PlusShowsItsSevenRowsAndASecondTapStaysThere()
         {
             var phone = BootAtHome();
             phone.Do("tap Plus");
@@ -19,7 +17,7 @@ namespace ZalbeVel.Tests
             var screen = phone.Screen();
             Assert.Contains("== ParameterPage « Plus : Mes paramètres »", screen);
             foreach (var row in new[] { "Changer mon numéro de département", "Donner mon avis", "Partager l'application",
-                                        "Accéder au mode d'emploi", "Lire les CGU", "À propos" })
+                                        "Accéder au mode d'emploi", "Lire les CGU", "À propos", "Tests de design" })
                 Assert.Contains(row, screen);
             Assert.Single(phone.CurrentPage.Navigation.NavigationStack, p => p.GetType().Name == "ParameterPage");
         }
@@ -93,9 +91,7 @@ namespace ZalbeVel.Tests
         [Fact]
         public void DesignTestsSwitchItsMarginColourAndOpenTheSandbox()
         {
-            var phone = BootAtHome();
-            Mvx.IoCProvider.Resolve<INavigationService>().GoDesignTestPage();
-            phone.Do("show");
+            var phone = Run("tap Plus", "tap Tests de design");
             var page = phone.CurrentPage;
             Assert.Equal("DesignTestsPage", page.GetType().Name);
             Assert.Equal(Color.Blue, page.BackgroundColor);

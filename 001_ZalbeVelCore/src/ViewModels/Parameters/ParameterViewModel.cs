@@ -122,6 +122,12 @@ namespace ZalbeVel.Core.ViewModels.Parameters
                             Trace("GoCGUPage called");
                             break;
 
+                        case "Tests de design":
+                            SendStat("Menu plus - Ouverture d'une catégorie (tests de design)");
+                            GoDesignTestPage();
+                            Trace("GoDesignTestPage called");
+                            break;
+
                         default:
                             break;
                     }
@@ -149,6 +155,7 @@ namespace ZalbeVel.Core.ViewModels.Parameters
             Data.Add(new ItemLabelImageCellViewModel("Accéder au mode d'emploi"));
             Data.Add(new ItemLabelImageCellViewModel("Lire les CGU"));
             Data.Add(new ItemLabelImageCellViewModel("À propos"));
+            Data.Add(new ItemLabelImageCellViewModel("Tests de design"));
 
             // Never zero, so the list size is at least 1 even if the list is empty.
             DataListSize = (Data is null || Data.Count <= 0) ? 1 : Data.Count;
