@@ -34,6 +34,14 @@ namespace ZalbeVel.Tests
         }
 
         [Fact]
+        public void EndMessageWithoutButtonTextDrawsNoButton()
+        {
+            var phone = Run("tap Parcours de soins", "tap Syndrome du canal carpien", "tap Commencer", "tap Référentiel", "tap Forme sévère");
+            Assert.Contains("== TemplateMessagePage", phone.Screen());
+            Assert.DoesNotContain("[]", phone.Screen());
+        }
+
+        [Fact]
         public void CarePathwayRunsThroughItsInformationAndItsReferential()
         {
             var phone = Run("tap Parcours de soins", "tap Syndrome du canal carpien", "tap Commencer", "tap Informations");
@@ -79,6 +87,19 @@ namespace ZalbeVel.Tests
             var phone = Run("tap Lombalgie commune", "tap Commencer", "tap Entre un et trois mois", "tap Suivant",
                             "tap Peur de la douleur", "tap Valider", "tap Encourager la reprise d'activité");
             Assert.Contains("== TemplateMessageListPage « Lombalgie subaigüe »", phone.Screen());
+        }
+
+        [Fact]
+        public void InformationIconsShowOnlyOnChoicesAndRowsThatCarryInformation()
+        {
+            var phone = Run("tap Lombalgie commune", "tap Commencer", "tap Entre un et trois mois", "tap Suivant",
+                            "tap InformationJaune.png #2");
+            Assert.Contains("== TemplateInfoPage « Arrêt de travail prolongé »", phone.Screen());
+            phone.Do("back");
+            phone.Do("tap Peur de la douleur");
+            phone.Do("tap Valider");
+            Assert.Contains("Encourager la reprise d'activité", phone.Screen());
+            Assert.Single(phone.Screen().Split('\n'), line => line.Contains("InformationJaune.png"));
         }
 
         [Fact]
