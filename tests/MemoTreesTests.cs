@@ -63,6 +63,15 @@ namespace ZalbeVel.Tests
             Assert.Contains("Je prescris la location d’un lit spécifique", phone.Screen());
         }
 
+        [Fact]
+        public void AQuestionScreenShownAgainByBackReactsToItsAnswers()
+        {
+            var phone = Run("tap Dispositifs médicaux", "tap Freestyle Libre ®", "tap Oui", "tap Oui #2", "tap Valider", "back", "tap Non");
+            Assert.Contains("[Oui] (disabled)", phone.Screen());
+            phone.Do("tap Valider");
+            Assert.Contains("réservée aux diabétologues", phone.Screen());
+        }
+
         [Theory]
         [InlineData("pick Moins de 4 ans", "ne sont pas pris en charge")]
         [InlineData("pick De 4 à 18 ans,tap Oui,tap Oui #2", "2 lecteurs pour 4 ans")]

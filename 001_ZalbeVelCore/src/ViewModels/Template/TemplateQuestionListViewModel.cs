@@ -167,12 +167,18 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
         }
 
+        public override void ViewAppearing()
+        {
+            ItemYesNoQuestionViewModel.OnItemChanged = ComputeChangedData;
+            base.ViewAppearing();
+        }
+
         public override async Task Initialize()
         {
             await base.Initialize();
 
-            // This is a static hook, so the most recently initialized instance of this screen
-            // receives change notifications from every yes/no item.
+            // This is a static hook: the screen takes it when it is initialized and again each
+            // time it appears, so the screen on top receives the yes/no items' changes.
             ItemYesNoQuestionViewModel.OnItemChanged = ComputeChangedData;
             menuNavBarViewModel.SelectMemo();
 

@@ -91,6 +91,13 @@ namespace ZalbeVel.Core.ViewModels.Template
 			}
 		}
 
+		public override void ViewAppearing()
+		{
+			ItemYesNoQuestionViewModel.OnItemChanged = ComputeChangedData;
+			ItemYesNoRefreshQuestionViewModel.OnItemChanged = UpdateQuestions;
+			base.ViewAppearing();
+		}
+
 		public override async Task Initialize()
 		{
 			await base.Initialize();
@@ -98,8 +105,8 @@ namespace ZalbeVel.Core.ViewModels.Template
 			topNavBarViewModel.IsCrossVisible = false;
 			topNavBarViewModel.IsArrowVisible = false;
 
-			// These callbacks are static, so the screen initialized last receives the item changes
-			// of every open screen.
+			// These callbacks are static: the screen takes them when it is initialized and again
+			// each time it appears, so the screen on top receives the item changes.
 			ItemYesNoQuestionViewModel.OnItemChanged = ComputeChangedData;
 			ItemYesNoRefreshQuestionViewModel.OnItemChanged = UpdateQuestions;
 
