@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
+using ZalbeVel.Core.ViewModels.Items;
 
 namespace ZalbeVel.Tests
 {
@@ -62,6 +63,22 @@ namespace ZalbeVel.Tests
 
             phone.Do("tap Améliorer la tolérance et l'observance");
             Assert.Contains("ToleranceMetforminePage", phone.Screen());
+        }
+
+        [Fact]
+        public void OnlyTheCollapsePageOnTopHandlesItsSectionToggles()
+        {
+            var phone = Run("tap Médicaments", "tap Prescription de metformine", "tap Commencer", "swipe", "swipe", "tap En savoir plus");
+            var stop = phone.CurrentPage.BindingContext;
+            phone.Do("tap Améliorer la tolérance et");
+            phone.Do("tap Améliorer la tolérance");
+            Assert.Contains("Pour prévenir ou limiter les troubles digestifs", phone.Screen());
+            Assert.DoesNotContain(ItemCollapseViewModel.OnItemChanged.GetInvocationList(), d => d.Target == stop);
+
+            phone = Run("tap Imagerie", "tap IRM des membres inférieurs", "tap de la hanche", "tap Coxarthrose");
+            var collapse = phone.CurrentPage.BindingContext;
+            phone.Do("back");
+            Assert.DoesNotContain(ItemCollapseViewModel.OnItemChanged?.GetInvocationList() ?? new Delegate[0], d => d.Target == collapse);
         }
 
         [Fact]

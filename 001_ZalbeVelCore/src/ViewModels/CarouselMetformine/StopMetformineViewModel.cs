@@ -103,13 +103,6 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
         // Constructeur
         public StopMetformineViewModel()
         {
-           // Assignment, not +=: this replaces every handler on the static event, including other
-           // pages' subscriptions, with one bound to this instance. ViewDisappearing removes only
-           // OnItemChanged, so this lambda stays attached.
-           ItemCollapseViewModel.OnItemChanged = (s) =>
-           {
-                ComputeChangedData(s);
-           };
         }
 
         // Commande GoTo
@@ -162,8 +155,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
         // Attache l'event handler
         public override void ViewAppearing()
         {
-            // Added on top of the lambda set in the constructor, so while the page is visible
-            // ComputeChangedData runs twice per change.
+            // Static event: the handler is added only while the page is visible.
             ItemCollapseViewModel.OnItemChanged += OnItemChanged;
             base.ViewAppearing();
         }

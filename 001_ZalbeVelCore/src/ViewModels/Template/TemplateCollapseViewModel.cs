@@ -125,12 +125,6 @@ namespace ZalbeVel.Core.ViewModels.Template
         public TemplateCollapseViewModel()
         {
 			_statService = Mvx.IoCProvider.Resolve<IStatisticsService>();
-			// OnItemChanged is static, so this handler is shared by every instance and the last
-			// one built replaces earlier ones. It refreshes this page's list by item title.
-			ItemCollapseViewModel.OnItemChanged = (string s) =>
-			{
-				ComputeChangedData(s);
-			};
 		}
 
         /// <summary>
@@ -195,8 +189,7 @@ namespace ZalbeVel.Core.ViewModels.Template
 
 		public override void ViewAppearing()
 		{
-            // Added on appearing and removed on disappearing, so a hidden page stops reacting;
-            // together with the handler set in the constructor, a change can refresh twice.
+            // Added on appearing and removed on disappearing, so a hidden page stops reacting.
             ItemCollapseViewModel.OnItemChanged+= OnItemChanged ;
             base.ViewAppearing();
 		}
