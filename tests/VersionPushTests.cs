@@ -47,5 +47,19 @@ namespace ZalbeVel.Tests
             phone.Do("tap OK");
             Assert.Null(phone.Alert);
         }
+
+        [Fact]
+        public void PushWithoutTitleOrMessageKeepsTheAppRunning()
+        {
+            var phone = BootAtHome();
+            Microsoft.AppCenter.Push.Push.Deliver(new System.Collections.Generic.Dictionary<string, string> { { "Title", "Rappel" } });
+            phone.Do("show");
+            Assert.Equal("Rappel", phone.Alert?.Title);
+            phone.Do("tap OK");
+            Microsoft.AppCenter.Push.Push.Deliver(new System.Collections.Generic.Dictionary<string, string>());
+            phone.Do("tap Transport");
+            Assert.Null(phone.Alert);
+            Assert.Contains("== TemplateIndicationsQuestionPage", phone.Screen());
+        }
     }
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using ZalbeVel.Core.Services;
@@ -89,11 +90,13 @@ namespace ZalbeVel.Core
             {
                 // Keys are lower-cased so "Title" and "title" both match; two keys differing only
                 // by case make ToDictionary throw.
-                var customData = e.CustomData.ToDictionary(kv => kv.Key.ToLower(), kv => kv.Value);
-                // A push without both "title" and "message" keys throws KeyNotFoundException
-                // inside the main-thread callback.
-                var title = customData["title"];
-                var message = customData["message"];
+                var customData = (e.CustomData ?? new Dictionary<string, string>()).ToDictionary(kv => kv.Key.ToLower(), kv => kv.Value);
+                // A push shows the "title" and "message" that it carries; one that carries neither
+                // shows no alert.
+                customData.TryGetValue("title", out var title);
+                customData.TryGetValue("message", out var message);
+                if (title == null && message == null)
+                    return;
 
                 Application.Current.MainPage.DisplayAlert(title, message, "OK");
             });
