@@ -33,6 +33,7 @@ namespace ZalbeVel.Tests
             var phone = BootAtHome();
             phone.Do("tap Cotation");
             Assert.Contains("Le patient a-t-il moins de 6 ans ?", phone.Screen());
+            Assert.True(Questions(phone).FirstQuestion.IsEnabled);
             phone.Do("tap Non #2");
             Assert.True(Questions(phone).Questions[1].IsEnabled);
             phone.Do("tap Oui");

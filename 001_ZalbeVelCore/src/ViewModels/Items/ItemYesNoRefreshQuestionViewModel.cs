@@ -219,7 +219,7 @@ namespace ZalbeVel.Core.ViewModels.Items
         {
             _question = question;
             Id = question.Id;
-            IsEnabled = false;
+            IsEnabled = true;
             IsYesSelected = false;
             IsNoSelected = true;
             Description = question.Description;
