@@ -225,6 +225,7 @@ namespace ZalbeVel.Core.ViewModels.Items
         /// </summary>
         public MenuNavBarViewModel()
         {
+            this._mockService = Mvx.IoCProvider.Resolve<IMockService>();
             DeselectMemo();
             DeselectContacts();
 				DeselectCotation();
