@@ -19,6 +19,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             set
             {
                 _subInfos = value;
+                RaisePropertyChanged(() => SubInfos);
             }
         }
 
