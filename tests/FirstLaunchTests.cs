@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
 using MvvmCross;
 using Xunit;
 using ZalbeVel.Core.Services;
@@ -108,6 +109,18 @@ namespace ZalbeVel.Tests
             phone.Do("tap Contacts");
             Assert.Contains("04 12 34 56 01", phone.Screen());
             Assert.DoesNotContain("01 98 76 54", phone.Screen());
+        }
+
+        [Fact]
+        public void ASaveThatTheDatabaseRefusesFailsInsteadOfPassingForStored()
+        {
+            Boot();
+            var contacts = Mvx.IoCProvider.Resolve<ZalbeVel.Core.Models.Repositories.ContactRepository>();
+            var contact = new ZalbeVel.Core.Models.EntitiesOld.Contact { OrganismCPAM = "CPAM de Paris", Phone = null, Category = "Médecins",
+                DepartmentCode = "75", ZipCode = "75000", LegalMention = "", OpeningTime = "" };
+            // Off the phone's UI thread, as DataService runs its repository calls.
+            var save = Task.Run(() => contacts.SaveAsync(contact));
+            Assert.ThrowsAny<SQLite.SQLiteException>(() => save.GetAwaiter().GetResult());
         }
 
         [Fact]

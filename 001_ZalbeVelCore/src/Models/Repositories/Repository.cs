@@ -102,6 +102,7 @@ namespace ZalbeVel.Core.Models.Repositories
             }
             catch (Exception)
             {
+                throw;
             }
             finally
             {
