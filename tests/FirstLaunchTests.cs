@@ -15,7 +15,7 @@ namespace ZalbeVel.Tests
     {
         /// <summary>
         /// The saved Settings rows (postal code, CGU accepted) of the phone's database, once they read
-        /// expected or five seconds on: the app saves them without waiting.
+        /// expected or five seconds on.
         /// </summary>
         private static string SavedSettings(string dataFolder, string expected)
         {

@@ -68,9 +68,9 @@ namespace ZalbeVel.Core.Services
 
         public void UpdateSetting(SettingsEntity entity)
         {
-            // The task is not awaited, so the caller returns before the save finishes and never
-            // sees its exceptions.
-            UpdateSettingAsync(entity);
+            // Waited for, so the caller goes on once the settings are stored, and a failed save
+            // reaches it.
+            UpdateSettingAsync(entity).Wait();
         }
 
         public List<Contact> GetAllContacts()
