@@ -165,8 +165,7 @@ namespace ZalbeVel.Core.Services
         }
 
         /// <summary>
-        /// Any exception from routing is discarded here, so a failed route leaves the user on the
-        /// current screen with no error.
+        /// An exception from routing reaches the caller.
         /// </summary>
         public void GoNextScreen(object param)
         {
@@ -176,6 +175,7 @@ namespace ZalbeVel.Core.Services
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
