@@ -180,16 +180,18 @@ namespace ZalbeVel.Core.Services
         }
 
         /// <summary>
-        /// Navigation by type, with every exception swallowed.
+        /// Navigation by type; the navigation is awaited, so its failure is raised on the UI
+        /// thread instead of being lost.
         /// </summary>
-        public void Navigate<TViewModel>()
+        public async void Navigate<TViewModel>()
         {
             try
             {
-                mvxNavigationService.Navigate(typeof(TViewModel));
+                await mvxNavigationService.Navigate(typeof(TViewModel));
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
