@@ -23,6 +23,7 @@ namespace ZalbeVel.Core.Pages.Template
             }
             catch (System.Exception)
             {
+                throw;
             }
         }
 

@@ -15,7 +15,7 @@ namespace ZalbeVel.Core.Pages.Template
 	        }
 	        catch(Exception)
 	        {
-				
+		        throw;
 	        }
         }
 
@@ -27,8 +27,8 @@ namespace ZalbeVel.Core.Pages.Template
         {
             bool isBackButtonPressed = false;
 
-            // The context is read on each press, so one set after construction is used. This holds
-            // even if the XAML above failed to load. Any other type throws.
+            // The context is read on each press, so one set after construction is used. Any other
+            // type throws.
             TemplateQuestionListViewModel viewModel = (TemplateQuestionListViewModel) BindingContext;
             
             if (viewModel != null)
