@@ -37,7 +37,8 @@ namespace ZalbeVel.Core.ViewModels.Items
         }
 
         /// <summary>
-        /// Always returns a completed task; dialing itself is synchronous.
+        /// Returns a completed task, or the alert's when the dialer fails; dialing itself is
+        /// synchronous.
         /// </summary>
         private System.Threading.Tasks.Task CallPhoneToContact()
         {
@@ -54,12 +55,13 @@ namespace ZalbeVel.Core.ViewModels.Items
             {
                 try
                 {
-                    // Any failure to open the dialer is swallowed, so the tap does nothing
-                    // visible.
+                    // A failure to open the dialer (no telephony, invalid number) is told in an
+                    // alert, as the app's other messages are.
                     PhoneDialer.Open(phoneMemoEmul);
                 }
                 catch (Exception)
                 {
+                    return Xamarin.Forms.Application.Current.MainPage.DisplayAlert("Appel impossible", "Le numéro " + Phone + " ne peut pas être appelé depuis cet appareil.", "OK");
                 }
             }
             return System.Threading.Tasks.Task.FromResult(true);
