@@ -65,8 +65,8 @@ namespace ZalbeVel.Core.ViewModels.Items
         /// </summary>
         public ItemPickerQuestionViewModel(PickerQuestion question)
         {
-            // Any exception while building, such as a null next content, is swallowed, which
-            // leaves the item partly filled.
+            // An exception while building, such as a null next content, reaches the caller
+            // rather than leaving the item partly filled.
             try{
                 Description = question.Description;
                 if (question.PickerNextContent.GetType() == typeof(MultipleQuestion))
@@ -86,7 +86,7 @@ namespace ZalbeVel.Core.ViewModels.Items
                     NextContent = question;
 
                 }
-            } catch (Exception){}
+            } catch (Exception){ throw; }
         }
     }
 }
