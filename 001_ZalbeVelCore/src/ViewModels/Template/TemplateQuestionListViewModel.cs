@@ -193,7 +193,7 @@ namespace ZalbeVel.Core.ViewModels.Template
                 Title = _content.Title;
                 // The kind of the first entry decides the mode: yes/no questions mean no picker,
                 // so the whole content is wrapped in a single picker entry. An empty Questions
-                // list throws here, and the catch below swallows it.
+                // list throws here.
                 if (_content.Questions.ToList().First().GetType() == typeof(YesNoQuestion))
                 {
                     IsPickerEnabled = false;
@@ -221,7 +221,8 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
             catch (Exception)
             {
-
+                // Only a first entry that leads straight on, with no question to enable, is fine.
+                if (SelectedPickerQuestion?.NextContent == null) throw;
             }
         }
         #endregion
