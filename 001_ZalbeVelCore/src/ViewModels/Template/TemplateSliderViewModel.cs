@@ -97,10 +97,10 @@ namespace ZalbeVel.Core.ViewModels.Template
             TitrePage = ContextService.GetPageTitle();
 
             Description = _parameter.Description;
-            // Max and the limit are scaled by 10 while Min is not, so the slider works in tenths.
-            // For example, Max 5 and Limit 3 give a range up to 50 with a threshold at 30.
+            // Min, max and the limit are scaled by 10, so the slider works in tenths. For example,
+            // Max 5 and Limit 3 give a range up to 50 with a threshold at 30.
             MaxValue = _parameter.MaxValue * 10;
-            MinValue = _parameter.MinValue;
+            MinValue = _parameter.MinValue * 10;
             Limit = _parameter.LimitValue * 10;
         }
 
