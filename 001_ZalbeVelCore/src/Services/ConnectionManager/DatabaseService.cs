@@ -83,6 +83,8 @@ namespace ZalbeVel.Core.Services.ConnectionManager
             if (_dbVersion == newVersionDB)
             {
                 Trace("CreateOrUpdateDB bdd found on device in same version " + newVersionDB.ToString());
+                // The embedded copy is not needed, so its stream is closed here.
+                streamToCopy?.Dispose();
                 connection = sqliteService.GetConnectionDB();
             }
             else
