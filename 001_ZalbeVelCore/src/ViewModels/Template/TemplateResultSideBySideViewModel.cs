@@ -165,8 +165,8 @@ namespace ZalbeVel.Core.ViewModels.Template
 				return new MvxCommand(
 						() =>
                         {
-                            // Passes the type string rather than a label, so this stat is recorded
-                            // under that type.
+                            // The string type marks the end of the procedure, as on the other
+                            // result pages: SendStat(Type) records its end-of-procedure label.
                             statisticsService.SendStat(typeof(string));
                             GoHomePage();
                         });
