@@ -165,8 +165,7 @@ namespace ZalbeVel.Core.Services
         }
 
         /// <summary>
-        /// Any exception from routing is discarded here, so a failed route leaves the user on the
-        /// current screen with no error.
+        /// An exception from routing reaches the caller.
         /// </summary>
         public void GoNextScreen(object param)
         {
@@ -176,20 +175,23 @@ namespace ZalbeVel.Core.Services
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
         /// <summary>
-        /// Navigation by type, with every exception swallowed.
+        /// Navigation by type; the navigation is awaited, so its failure is raised on the UI
+        /// thread instead of being lost.
         /// </summary>
-        public void Navigate<TViewModel>()
+        public async void Navigate<TViewModel>()
         {
             try
             {
-                mvxNavigationService.Navigate(typeof(TViewModel));
+                await mvxNavigationService.Navigate(typeof(TViewModel));
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
