@@ -60,5 +60,15 @@ namespace ZalbeVel.Tests
             phone.Do("tap FavorisEmptyBlanc.png");
             Assert.Equal(new[] { "Syndrome du canal carpien" }, Memos(phone));
         }
+
+        [Fact]
+        public void FavouritesSkipASavedLabelThatNoMemoHasAnyMore()
+        {
+            var phone = BootAtHome();
+            Xamarin.Essentials.Preferences.Set("ATFavoris", "[\"Mémo retiré\",\"Dépression\"]");
+            phone.Do("tap Arrêt de travail");
+            phone.Do("tap FavorisEmptyBlanc.png");
+            Assert.Equal(new[] { "Dépression" }, Memos(phone));
+        }
     }
 }

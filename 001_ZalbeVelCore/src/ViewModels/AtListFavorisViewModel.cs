@@ -126,9 +126,9 @@ namespace ZalbeVel.Core.ViewModels
                     favsList = JsonConvert.DeserializeObject<List<string>>(Preferences.Get("ATFavoris", string.Empty), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
                 }
 
-                // Labels are matched exactly; a saved label with no memo in this category yields a
-                // null entry.
-                var newList = favsList?.Select(x => MemosList.Find(y => y.Label.Equals(x))).ToList();
+                // Labels are matched exactly; a saved label with no memo in this category is
+                // skipped.
+                var newList = favsList?.Select(x => MemosList.Find(y => y.Label.Equals(x))).Where(x => x != null).ToList();
                 newList?.Sort((x, y) => string.Compare(x.Label, y.Label, StringComparison.Ordinal));
 
                 MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(newList);
