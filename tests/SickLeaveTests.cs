@@ -70,5 +70,18 @@ namespace ZalbeVel.Tests
             phone.Do("tap FavorisEmptyBlanc.png");
             Assert.Equal(new[] { "Dépression" }, Memos(phone));
         }
+
+        [Fact]
+        public void SearchWithTheFavouritesShownKeepsToThem()
+        {
+            var phone = BootAtHome();
+            phone.Do("tap Arrêt de travail");
+            phone.Do("tap FavorisEmptyVert.png #1");
+            phone.Do("tap FavorisEmptyBlanc.png");
+            phone.Do("type Rechercher un mémo = cheville");
+            Assert.Empty(Memos(phone));
+            phone.Do("type Rechercher un mémo = ");
+            Assert.Equal(new[] { "Dépression" }, Memos(phone));
+        }
     }
 }

@@ -190,10 +190,16 @@ namespace ZalbeVel.Core.ViewModels
         private void FilterMemo()
         {
             var memos = MemosList;
-            // Search starts at three characters; shorter text shows the full list unfiltered.
+            // With favourites shown, the search runs over the favourites alone.
+            if (_favorisOn)
+            {
+                FilterFavorisMemo();
+                memos = MemosFiltered.ToList();
+            }
+            // Search starts at three characters; shorter text shows the list unfiltered.
             if (string.IsNullOrEmpty(SearchText) || SearchText.Length < 3)
             {
-                MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(MemosList);
+                MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(memos);
                 return;
             }
 
