@@ -157,6 +157,8 @@ namespace ZalbeVel.Tests
         [InlineData("Médecine générale", "Mi temps", 1300, 900, 156, 108)]
         // The lower MT percentage also caps the FA objective.
         [InlineData("Médecine générale", "Mi temps", 1300, 1400, 78, 84)]
+        // A lower FA percentage leaves the MT objective on its own percentage.
+        [InlineData("Médecine générale", "Mi temps", 2000, 700, 120, 105)]
         // MT under its first threshold: not eligible at all.
         [InlineData("Médecine générale", "Tiers temps", 2500, 100, 99999, 99999)]
         // No MT percentiles: the MT objective is 0.

@@ -90,7 +90,7 @@ namespace ZalbeVel.Core.Services.Assistants
 
                 // transform this percent value into a double for multiplication
                 var faPercent = fa / 100;
-                var mtPercent = fa / 100;
+                var mtPercent = mt / 100;
 
                 // Example: FA = 1000 with a percentage of 5 gives 0.05 × 1000 = 50. Halves round
                 // away from zero.
