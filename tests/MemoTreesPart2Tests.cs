@@ -44,6 +44,17 @@ namespace ZalbeVel.Tests
         }
 
         [Fact]
+        public void SevereCheckAsksForTheSevereWeightLossAndYesGivesTheSevereAdvice()
+        {
+            var phone = Run(Cno.Concat(new[] { "tap perte de poids ≥ 5%", "tap Valider" }).ToArray());
+            Assert.Contains("La perte de poids de votre patient est-elle supérieure ou égale à 10% en 1 mois ou à 15% en 6 mois ?", phone.Screen());
+            phone.Do("tap Oui");
+            phone.Do("slide 70");
+            phone.Do("tap Valider");
+            Assert.Contains("== TemplateCollapsePage « Dénutrition sévère »", phone.Screen());
+        }
+
+        [Fact]
         public void WeightLossEstimateIsReachedFromTheCnoCheckList()
         {
             var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids", "type Poids habituel = 80", "type Poids actuel = 76", "tap Calculer" }).ToArray());

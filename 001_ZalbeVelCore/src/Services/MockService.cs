@@ -1397,7 +1397,7 @@ namespace ZalbeVel.Core.Services
 
             // The threshold wording here (10 % in 1 month, 15 % in 6 months) is stricter than the
             // entry indication (5 % and 10 %), which is why it is asked as a second step.
-            var weightLossComplements = new List<string>() { "La perte de poids de votre patient est-elle inférieure à 10% en 1 mois ou 15% en 6 mois ?" };
+            var weightLossComplements = new List<string>() { "La perte de poids de votre patient est-elle supérieure ou égale à 10% en 1 mois ou à 15% en 6 mois ?" };
             var bmiComplements = new List<string>() { "L’IMC de votre patient est-il inférieur à 18 kg/m2 ?" };
             // This list is left empty, so the MNA follow-up question shows no complement text
             // while still routing yes and no like the other three.
