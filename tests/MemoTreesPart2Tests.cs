@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -138,12 +139,24 @@ namespace ZalbeVel.Tests
         [InlineData("80", "77", "Perte de poids : 3.8 %", false)]
         [InlineData("70", "66,5", "Perte de poids : 5.0 %", true)]
         [InlineData("70", "75", "Perte de poids : 0 %", false)]
+        [InlineData("80", "72.5", "Perte de poids : 9.4 %", true)]
         public void WeightLossIsRedFromFivePercent(string usual, string current, string text, bool red)
         {
             var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids", "type Poids habituel = " + usual, "type Poids actuel = " + current, "tap Calculer" }).ToArray());
             Assert.Contains(text, phone.Screen());
             var result = ((ContentPage)phone.CurrentPage).Content.Descendants().OfType<Label>().Single(l => l.Text?.StartsWith("Perte") == true);
             Assert.Equal(red, result.TextColor == Color.FromRgb(220, 0, 0));
+        }
+
+        [Fact]
+        public void WeightWithACommaOnAPointDecimalPhoneReadsAsADecimal()
+        {
+            var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids" }).ToArray());
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            phone.Do("type Poids habituel = 70");
+            phone.Do("type Poids actuel = 66,5");
+            phone.Do("tap Calculer");
+            Assert.Contains("Perte de poids : 5.0 %", phone.Screen());
         }
 
         [Theory]

@@ -1,6 +1,7 @@
 using MvvmCross.Commands;
 using MvvmCross.ViewModels;
 using System;
+using System.Globalization;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Xamarin.Essentials;
@@ -60,11 +61,11 @@ namespace ZalbeVel.Core.ViewModels
                 {
                     try
                     {
-                        // Convert.ToDecimal parses with the current culture, so whether "72.5" or
-                        // "72,5" is accepted depends on the device locale; a parse failure lands
-                        // in the empty catch and leaves ResultText as it was.
-                        decimal currentWeight = Convert.ToDecimal(CurrentWeight);
-                        decimal usualWeight = Convert.ToDecimal(UsualWeight);
+                        // The point and the comma both read as the decimal separator, whatever the
+                        // device locale, so "72.5" and "72,5" are the same weight; a parse failure
+                        // lands in the empty catch and leaves ResultText as it was.
+                        decimal currentWeight = Convert.ToDecimal(CurrentWeight.Replace(',', '.'), CultureInfo.InvariantCulture);
+                        decimal usualWeight = Convert.ToDecimal(UsualWeight.Replace(',', '.'), CultureInfo.InvariantCulture);
                         // The decimal comma is swapped for a point so the shown result looks the
                         // same on any culture, for example "6,3" becomes "6.3".
                         ResultText = CalculateLossPercentage(usualWeight, currentWeight).ToString().Replace(',', '.');
