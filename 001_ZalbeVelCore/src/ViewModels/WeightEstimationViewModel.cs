@@ -63,7 +63,7 @@ namespace ZalbeVel.Core.ViewModels
                     {
                         // The point and the comma both read as the decimal separator, whatever the
                         // device locale, so "72.5" and "72,5" are the same weight; a parse failure
-                        // lands in the empty catch and leaves ResultText as it was.
+                        // lands in the catch, which clears the previous result.
                         decimal currentWeight = Convert.ToDecimal(CurrentWeight.Replace(',', '.'), CultureInfo.InvariantCulture);
                         decimal usualWeight = Convert.ToDecimal(UsualWeight.Replace(',', '.'), CultureInfo.InvariantCulture);
                         // The decimal comma is swapped for a point so the shown result looks the
@@ -72,6 +72,7 @@ namespace ZalbeVel.Core.ViewModels
                     }
                     catch (Exception)
                     {
+                        ResultText = null;
                     }
                 });
             }
