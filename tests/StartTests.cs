@@ -60,6 +60,19 @@ namespace ZalbeVel.Tests
         }
 
         [Fact]
+        public void ThemeChangeRecoloursAViewBoundToTheActiveBottomBarColour()
+        {
+            BootAtHome();
+            var style = MvvmCross.Mvx.IoCProvider.Resolve<ZalbeVel.Core.Services.IStyleService>();
+            var label = new Xamarin.Forms.Label { BindingContext = style };
+            label.SetBinding(Xamarin.Forms.Label.TextColorProperty, new Xamarin.Forms.Binding(nameof(style.Btn_Active_Color)));
+            style.SetDarkTheme();
+            Assert.Equal(Xamarin.Forms.Color.White, label.TextColor);
+            style.SetLightTheme();
+            Assert.Equal(Xamarin.Forms.Color.FromRgb(68, 103, 159), label.TextColor);
+        }
+
+        [Fact]
         public void BackOnHomeClosesTheApp()
         {
             var phone = BootAtHome();

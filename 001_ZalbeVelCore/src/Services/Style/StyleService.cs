@@ -878,9 +878,8 @@ namespace ZalbeVel.Core.Services.Style
             DoubleIcon = DoubleIconDark;
             NotifyPropertyChanged(nameof(DoubleIcon));
 
-            // The notification name is passed as a literal rather than nameof.
             Btn_Active_Color = Color.White;
-            NotifyPropertyChanged("Btn_active_color");
+            NotifyPropertyChanged(nameof(Btn_Active_Color));
 
             Btn_Memo_Active = BTN_MEMO_ACTIVE_DARK;
             NotifyPropertyChanged(nameof(Btn_Memo_Active));
@@ -947,7 +946,7 @@ namespace ZalbeVel.Core.Services.Style
             NotifyPropertyChanged(nameof(DoubleIcon));
 
             Btn_Active_Color = BTN_ACTIVE_COLOR_LIGHT;
-            NotifyPropertyChanged("Btn_active_color");
+            NotifyPropertyChanged(nameof(Btn_Active_Color));
 
             Btn_Memo_Active = BTN_MEMO_ACTIVE_LIGHT;
             NotifyPropertyChanged(nameof(Btn_Memo_Active));
