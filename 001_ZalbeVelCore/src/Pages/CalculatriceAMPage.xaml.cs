@@ -17,13 +17,13 @@ namespace ZalbeVel.Core.Pages
         protected void Entry_TextChanged(object sender, TextChangedEventArgs e)
         {
             // Rejects decimal separators by putting the previous text back, so only whole-number
-            // counts can be entered. NewTextValue must not be null.
-            if (e.NewTextValue.Contains(","))
+            // counts can be entered. A null text, as put back into an empty entry, has none.
+            if (e.NewTextValue?.Contains(",") == true)
             {
                 ((Entry)sender).Text = e.OldTextValue;
             }
 
-            if (e.NewTextValue.Contains(".") == true)
+            if (e.NewTextValue?.Contains(".") == true)
             {
                 ((Entry)sender).Text = e.OldTextValue;
             }
