@@ -94,7 +94,7 @@ namespace ZalbeVel.Core.ViewModels
             IsRefreshing = true;
             FilterMemo();
             IsRefreshing = false;
-            Trace($"Search end with {MemosList.Count} result(s) found");
+            Trace($"Search end with {MemosFiltered.Count} result(s) found");
         });
 
         private string EmptyFavIcone = "ZalbeVel.Core.Images.FavorisEmptyBlanc.png";
