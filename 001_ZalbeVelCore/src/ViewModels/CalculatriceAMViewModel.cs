@@ -166,8 +166,8 @@ namespace ZalbeVel.Core.ViewModels
                 // The service signals failure by returning 99999 in both tuple items; only then is
                 // the error content shown.
                 double errorValue = 99999;
-                // Convert.ToInt32 throws on non-numeric input; the catch below then logs it, and
-                // no navigation occurs.
+                // Convert.ToInt32 throws on non-numeric input, which Calculate keeps the button off
+                // for; the catch below would log it, and no navigation occurs.
                 var NbObPatient = amService.CalculateObjectifs(_specialite, SelectedItem, Convert.ToInt32(NbFAValue), Convert.ToInt32(NbMTValue));
 
                 if (NbObPatient.Item1 == errorValue && NbObPatient.Item2 == errorValue)
@@ -308,12 +308,12 @@ namespace ZalbeVel.Core.ViewModels
         }
 
         /// <summary>
-        /// Enables the calculation only when both counts and an option are filled; it does not
-        /// check the values are numeric.
+        /// Enables the calculation only when both counts read as whole numbers, as the calculation
+        /// converts them, and an option is picked.
         /// </summary>
         private void Calculate()
         {
-            if (!string.IsNullOrEmpty(NbFAValue) && !string.IsNullOrEmpty(NbMTValue) && !string.IsNullOrEmpty(SelectedItem))
+            if (int.TryParse(NbFAValue, out _) && int.TryParse(NbMTValue, out _) && !string.IsNullOrEmpty(SelectedItem))
             {
                 CanCalculate = true;
                 return;
