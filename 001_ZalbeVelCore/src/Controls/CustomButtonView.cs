@@ -3,9 +3,9 @@
  * as a border of BorderSize, and the inner frame holds a stack of a label and an optional image,
  * with a star image laid over both in a grid. contructView creates the whole tree each time the
  * binding context changes, reading every bindable property at that moment. All bindable properties
- * share the ConfigChanged callback, which pushes colours, text, orientation and image alignment
- * onto the existing children through refreshView. Until the first build, refreshView does nothing,
- * so earlier property values are picked up only by the build.
+ * share the ConfigChanged callback, which pushes colours, text, orientation, image alignment and
+ * the star's visibility onto the existing children through refreshView. Until the first build,
+ * refreshView does nothing, so earlier property values are picked up only by the build.
  */
 using System;
 using System.Windows.Input;
@@ -249,8 +249,8 @@ namespace ZalbeVel.Core.Controls
 		public static readonly BindableProperty BtnBackgroundColorProperty = BindableProperty.Create(propertyName: "BtnBackgroundColor", returnType: typeof(Color), declaringType: typeof(CustomButtonView), defaultValue: Color.Black, defaultBindingMode: BindingMode.TwoWay, propertyChanged: ConfigChanged);
 
 		/// <summary>
-		/// Sets the star marker's visibility only when the view is built; refreshView does not
-		/// change it.
+		/// Sets the star marker's visibility when the view is built, and refreshView follows each
+		/// later change.
 		/// </summary>
 		public static readonly BindableProperty IsNewCategoryProperty = BindableProperty.Create(propertyName: "IsNewCategory", returnType: typeof(bool), declaringType: typeof(CustomButtonView), defaultValue: false, defaultBindingMode: BindingMode.TwoWay, propertyChanged: ConfigChanged);
         public bool IsNewCategory
@@ -442,9 +442,9 @@ namespace ZalbeVel.Core.Controls
         }
 
         /// <summary>
-        /// Updates the existing children in place; PaddingSetting, ImgRequestedHeight,
-        /// IsNewCategory, the tap command and the order of label and image are not reapplied here
-        /// and change only on the next contructView.
+        /// Updates the existing children in place; PaddingSetting, ImgRequestedHeight, the tap
+        /// command and the order of label and image are not reapplied here and change only on the
+        /// next contructView.
         /// </summary>
         void refreshView()
         {
@@ -461,6 +461,7 @@ namespace ZalbeVel.Core.Controls
             stack.Orientation = BtnOrientation;
             label.Text = Text;
             label.TextColor = BtnTextColor;
+            markerNewCategory.IsVisible = IsNewCategory;
             // The alignment branches repeat those in contructView; because each sets only one
             // axis, options left on the other axis by an earlier TextPosition stay in place.
             if (image != null)
