@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using Xamarin.Forms;
 using Xunit;
@@ -42,6 +43,17 @@ namespace ZalbeVel.Tests
         {
             var phone = Run(Cno.Concat(new[] { "tap IMC", "tap Valider", "tap Oui", "slide 30", "tap Valider" }).ToArray());
             Assert.Contains("Avis spécialiste en vue d'une nutrition entérale", phone.Screen());
+        }
+
+        [Fact]
+        public void SevereCheckAsksForTheSevereWeightLossAndYesGivesTheSevereAdvice()
+        {
+            var phone = Run(Cno.Concat(new[] { "tap perte de poids ≥ 5%", "tap Valider" }).ToArray());
+            Assert.Contains("La perte de poids de votre patient est-elle supérieure ou égale à 10% en 1 mois ou à 15% en 6 mois ?", phone.Screen());
+            phone.Do("tap Oui");
+            phone.Do("slide 70");
+            phone.Do("tap Valider");
+            Assert.Contains("== TemplateCollapsePage « Dénutrition sévère »", phone.Screen());
         }
 
         [Fact]
@@ -144,12 +156,24 @@ namespace ZalbeVel.Tests
         [InlineData("80", "77", "Perte de poids : 3.8 %", false)]
         [InlineData("70", "66,5", "Perte de poids : 5.0 %", true)]
         [InlineData("70", "75", "Perte de poids : 0 %", false)]
+        [InlineData("80", "72.5", "Perte de poids : 9.4 %", true)]
         public void WeightLossIsRedFromFivePercent(string usual, string current, string text, bool red)
         {
             var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids", "type Poids habituel = " + usual, "type Poids actuel = " + current, "tap Calculer" }).ToArray());
             Assert.Contains(text, phone.Screen());
             var result = ((ContentPage)phone.CurrentPage).Content.Descendants().OfType<Label>().Single(l => l.Text?.StartsWith("Perte") == true);
             Assert.Equal(red, result.TextColor == Color.FromRgb(220, 0, 0));
+        }
+
+        [Fact]
+        public void WeightWithACommaOnAPointDecimalPhoneReadsAsADecimal()
+        {
+            var phone = Run(Cno.Concat(new[] { "tap Estimation de la perte de poids" }).ToArray());
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
+            phone.Do("type Poids habituel = 70");
+            phone.Do("type Poids actuel = 66,5");
+            phone.Do("tap Calculer");
+            Assert.Contains("Perte de poids : 5.0 %", phone.Screen());
         }
 
         [Theory]

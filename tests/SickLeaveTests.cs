@@ -60,5 +60,28 @@ namespace ZalbeVel.Tests
             phone.Do("tap FavorisEmptyBlanc.png");
             Assert.Equal(new[] { "Syndrome du canal carpien" }, Memos(phone));
         }
+
+        [Fact]
+        public void FavouritesSkipASavedLabelThatNoMemoHasAnyMore()
+        {
+            var phone = BootAtHome();
+            Xamarin.Essentials.Preferences.Set("ATFavoris", "[\"Mémo retiré\",\"Dépression\"]");
+            phone.Do("tap Arrêt de travail");
+            phone.Do("tap FavorisEmptyBlanc.png");
+            Assert.Equal(new[] { "Dépression" }, Memos(phone));
+        }
+
+        [Fact]
+        public void SearchWithTheFavouritesShownKeepsToThem()
+        {
+            var phone = BootAtHome();
+            phone.Do("tap Arrêt de travail");
+            phone.Do("tap FavorisEmptyVert.png #1");
+            phone.Do("tap FavorisEmptyBlanc.png");
+            phone.Do("type Rechercher un mémo = cheville");
+            Assert.Empty(Memos(phone));
+            phone.Do("type Rechercher un mémo = ");
+            Assert.Equal(new[] { "Dépression" }, Memos(phone));
+        }
     }
 }

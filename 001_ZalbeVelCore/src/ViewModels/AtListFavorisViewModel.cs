@@ -94,7 +94,7 @@ namespace ZalbeVel.Core.ViewModels
             IsRefreshing = true;
             FilterMemo();
             IsRefreshing = false;
-            Trace($"Search end with {MemosList.Count} result(s) found");
+            Trace($"Search end with {MemosFiltered.Count} result(s) found");
         });
 
         private string EmptyFavIcone = "ZalbeVel.Core.Images.FavorisEmptyBlanc.png";
@@ -126,9 +126,9 @@ namespace ZalbeVel.Core.ViewModels
                     favsList = JsonConvert.DeserializeObject<List<string>>(Preferences.Get("ATFavoris", string.Empty), new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
                 }
 
-                // Labels are matched exactly; a saved label with no memo in this category yields a
-                // null entry.
-                var newList = favsList?.Select(x => MemosList.Find(y => y.Label.Equals(x))).ToList();
+                // Labels are matched exactly; a saved label with no memo in this category is
+                // skipped.
+                var newList = favsList?.Select(x => MemosList.Find(y => y.Label.Equals(x))).Where(x => x != null).ToList();
                 newList?.Sort((x, y) => string.Compare(x.Label, y.Label, StringComparison.Ordinal));
 
                 MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(newList);
@@ -190,10 +190,16 @@ namespace ZalbeVel.Core.ViewModels
         private void FilterMemo()
         {
             var memos = MemosList;
-            // Search starts at three characters; shorter text shows the full list unfiltered.
+            // With favourites shown, the search runs over the favourites alone.
+            if (_favorisOn)
+            {
+                FilterFavorisMemo();
+                memos = MemosFiltered.ToList();
+            }
+            // Search starts at three characters; shorter text shows the list unfiltered.
             if (string.IsNullOrEmpty(SearchText) || SearchText.Length < 3)
             {
-                MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(MemosList);
+                MemosFiltered = new ObservableCollection<ItemFavsCellViewModel>(memos);
                 return;
             }
 
