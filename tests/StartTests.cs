@@ -1,5 +1,8 @@
 using System.IO;
+using MvvmCross;
 using Xunit;
+using ZalbeVel.Core;
+using ZalbeVel.Core.Services.ConnectionManager;
 
 namespace ZalbeVel.Tests
 {
@@ -44,6 +47,16 @@ namespace ZalbeVel.Tests
                 Assert.Equal("59000", db.ExecuteScalar<string>("select CodePostal from Settings"));
                 Assert.True(db.ExecuteScalar<int>("select count(*) from Contact") > 0);
             }
+        }
+
+        [Fact]
+        public void DatabaseReplacedWhileItsConnectionIsOpenIsReadFromTheNewFile()
+        {
+            BootAtHome("59000");
+            var sqlite = Mvx.IoCProvider.Resolve<ISQLiteService>();
+            sqlite.DeleteDB();
+            var connection = sqlite.CreateDB(typeof(CoreApp).Assembly.GetManifestResourceStream("ZalbeVel.Core.Data.zalbevel.db"));
+            Assert.Equal(0, connection.ExecuteScalarAsync<int>("select count(*) from Settings").Result);
         }
 
         [Theory]

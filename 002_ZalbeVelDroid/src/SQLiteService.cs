@@ -97,9 +97,10 @@ namespace ZalbeVel.Droid
         {
             try
             {
-                // The cached connection is dropped so that GetConnectionDB opens a new one on the
-                // new file.
+                // The cached connection is dropped, and the pool's connections to the old file are
+                // closed, so that GetConnectionDB opens a new one on the new file.
                 _connection = null;
+                SQLiteAsyncConnection.ResetPool();
 
                 Trace("CreateDB dbPath exists creating binaryreader");
                 var bin = new BinaryReader(dbStream);
