@@ -59,6 +59,25 @@ namespace ZalbeVel.Tests
             Assert.Equal(0, connection.ExecuteScalarAsync<int>("select count(*) from Settings").Result);
         }
 
+        [Fact]
+        public void DatabaseCopyFailingMidwayIsReportedAndLeavesNoFile()
+        {
+            var folder = NewFolder();
+            Boot(folder);
+            var head = new byte[4096];
+            typeof(CoreApp).Assembly.GetManifestResourceStream("ZalbeVel.Core.Data.zalbevel.db").ReadExactly(head);
+            Assert.Throws<IOException>(() => Mvx.IoCProvider.Resolve<ISQLiteService>().CreateDB(new FailingStream(head)));
+            Assert.False(File.Exists(Path.Combine(folder, "Documents", "zalbevel.db")));
+        }
+
+        /// <summary>A stream whose read fails once its bytes are read, as on a read error.</summary>
+        private class FailingStream : MemoryStream
+        {
+            public FailingStream(byte[] bytes) : base(bytes) { }
+            public override int Read(byte[] buffer, int offset, int count)
+                => Position < Length ? base.Read(buffer, offset, count) : throw new IOException("read error");
+        }
+
         [Theory]
         [InlineData("Transport", "TemplateIndicationsQuestionPage")]
         [InlineData("Arrêt de travail", "AtListFavorisPage")]

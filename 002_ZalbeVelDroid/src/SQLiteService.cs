@@ -91,7 +91,7 @@ namespace ZalbeVel.Droid
 
         /// <summary>
         /// Overwrites the database file with the given stream, then returns the shared connection.
-        /// Exceptions are caught and traced, and the connection is still returned.
+        /// A copy that fails deletes the partial file and rethrows, so no connection is returned.
         /// </summary>
         public SQLiteAsyncConnection CreateDB(Stream dbStream)
         {
@@ -133,6 +133,8 @@ namespace ZalbeVel.Droid
             {
                 Trace("CreateDB get an exception : " + e.Message);
                 Trace("CreateDB get a stack : " + e.StackTrace);
+                DeleteDB();
+                throw;
             }
             return GetConnectionDB();
         }
