@@ -24,7 +24,7 @@ namespace ZalbeVel.Droid.Renderers
         {
             base.OnElementChanged(e);
 
-            // The drawable is only created once an element is attached; DrawChild relies on it
+            // The drawable is only created once an element is attached; DispatchDraw relies on it
             // being set by then.
             if (CustomGradientColorStack != null)
             {
@@ -54,15 +54,15 @@ namespace ZalbeVel.Droid.Renderers
             }
         }
 
-        protected override bool DrawChild(Canvas canvas, Android.Views.View child, long drawingTime)
+        protected override void DispatchDraw(Canvas canvas)
         {
-            // Runs before every child draw, so the gradient is painted under each child, sized to
-            // the current clip.
+            // Runs once per draw, before the children, so the gradient is painted under all of
+            // them, sized to the current clip.
             GradientDrawable.Bounds = canvas.ClipBounds;
             GradientDrawable.SetOrientation(GradientDrawable.Orientation.LeftRight);
             GradientDrawable.Draw(canvas);
 
-            return base.DrawChild(canvas, child, drawingTime);
+            base.DispatchDraw(canvas);
         }
     }
 }
