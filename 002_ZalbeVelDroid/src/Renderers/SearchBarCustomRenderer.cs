@@ -19,7 +19,7 @@ namespace ZalbeVel.Droid.Renderers
             {
                 // The background comes from a raw resource id, which has to match this build's
                 // generated resource table.
-                Control.Background = Android.App.Application.Context.GetActivity().GetDrawable(2131165549);
+                Control.Background = Context.GetDrawable(2131165549);
             }
         }
     }
