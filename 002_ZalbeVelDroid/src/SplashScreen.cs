@@ -30,7 +30,7 @@ namespace ZalbeVel.Droid
         {
             // Any extras from the launching intent are forwarded so the main Forms activity
             // receives them.
-            Intent intent = new Intent(this, typeof(MvxFormsApplicationActivity));
+            Intent intent = new Intent(this, typeof(MainActivity));
             if (Intent.Extras != null)
             {
                 intent.PutExtras(Intent.Extras);
