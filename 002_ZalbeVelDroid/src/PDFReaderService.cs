@@ -63,6 +63,7 @@ namespace ZalbeVel.Droid
                             catch (Exception e)
                             {
                                 Trace("exception" + e);
+                                throw;
                             }
                             finally
                             {
