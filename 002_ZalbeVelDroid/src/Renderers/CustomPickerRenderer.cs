@@ -188,7 +188,7 @@ namespace ZalbeVel.Droid.Renderers
             {
                 // Defaults to black when no TextColor is set.
                 Color txtColor = Color.Black;
-                if (Element.TextColor != null)
+                if (!Element.TextColor.IsDefault)
                 {
                     txtColor = Element.TextColor.ToAndroid();
                 }
