@@ -91,15 +91,16 @@ namespace ZalbeVel.Droid
 
         /// <summary>
         /// Overwrites the database file with the given stream, then returns the shared connection.
-        /// Exceptions are caught and traced, and the connection is still returned.
+        /// A copy that fails deletes the partial file and rethrows, so no connection is returned.
         /// </summary>
         public SQLiteAsyncConnection CreateDB(Stream dbStream)
         {
             try
             {
-                // The cached connection is dropped so that GetConnectionDB opens a new one on the
-                // new file.
+                // The cached connection is dropped, and the pool's connections to the old file are
+                // closed, so that GetConnectionDB opens a new one on the new file.
                 _connection = null;
+                SQLiteAsyncConnection.ResetPool();
 
                 Trace("CreateDB dbPath exists creating binaryreader");
                 var bin = new BinaryReader(dbStream);
@@ -132,6 +133,8 @@ namespace ZalbeVel.Droid
             {
                 Trace("CreateDB get an exception : " + e.Message);
                 Trace("CreateDB get a stack : " + e.StackTrace);
+                DeleteDB();
+                throw;
             }
             return GetConnectionDB();
         }
