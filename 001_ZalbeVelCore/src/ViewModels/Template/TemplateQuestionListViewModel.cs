@@ -221,14 +221,16 @@ namespace ZalbeVel.Core.ViewModels.Template
                 SelectedPickerQuestion = PickerQuestions[0];
                 var item = Questions.FirstOrDefault();
                 // When the selected entry has direct next content, Questions is empty, so item is
-                // null and the exception is swallowed by the catch.
-                item.IsEnabled = true;
-                item.Opacity = 1;
+                // null and there is no question to enable.
+                if (item != null)
+                {
+                    item.IsEnabled = true;
+                    item.Opacity = 1;
+                }
             }
             catch (Exception)
             {
-                // Only a first entry that leads straight on, with no question to enable, is fine.
-                if (SelectedPickerQuestion?.NextContent == null) throw;
+                throw;
             }
         }
         #endregion
