@@ -1,4 +1,4 @@
-// Stand-ins for the Android head's platform services that need Android (002_ZalbeVelDroid/src has
+// Stand-ins for the Android head's platform services that need Android (ZalbeVel.Droid/src has
 // the real ones): same names and roles, on the console phone. SQLiteService and DeviceService are
 // compiled from the head as they are.
 using System;

@@ -1,4 +1,4 @@
-// Stand-in for the Android head's start (SplashScreen -> Setup, 002_ZalbeVelDroid/src): the Forms
+// Stand-in for the Android head's start (SplashScreen -> Setup, ZalbeVel.Droid/src): the Forms
 // platform, the container, the phone's services registered by name as Setup.InitializeServices
 // does, CoreApp.Initialize(), new App(), then AppStart.
 using System.Reflection;
