@@ -164,8 +164,8 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
             else if (type == typeof(MessageContent))
             {
-                var yesno = parameter as MessageContent;
-                _content = yesno.NextContent as MultipleChoice;
+                var message = parameter as MessageContent;
+                _content = message.NextContent as MultipleChoice;
             }
             else if (type == typeof(YesNoQuestion))
             {

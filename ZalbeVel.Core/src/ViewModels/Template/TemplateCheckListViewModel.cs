@@ -205,11 +205,11 @@ namespace ZalbeVel.Core.ViewModels.Template
                 MultipleQuestion mult = tmp.ChoiceContent as MultipleQuestion;
                 // Each selected choice must hold a MultipleQuestion whose first question is a
                 // YesNoQuestion, or a null reference is thrown.
-                YesNoQuestion mytmp = mult.Questions.First() as YesNoQuestion;
+                YesNoQuestion firstQuestion = mult.Questions.First() as YesNoQuestion;
 
-                if(!(mytmp.QuestionComplements.Count < 1) && !mytmp.QuestionComplements.First().Equals(nxtYesquestion))
+                if(!(firstQuestion.QuestionComplements.Count < 1) && !firstQuestion.QuestionComplements.First().Equals(nxtYesquestion))
                 {
-                    questionsComp.Add(mytmp.QuestionComplements.First());
+                    questionsComp.Add(firstQuestion.QuestionComplements.First());
                 }
             }
 

@@ -156,13 +156,13 @@ namespace ZalbeVel.Core.ViewModels.Template
             }
             if (parameter.GetType() == typeof(IntroMessage))
             {
-                var yesno = parameter as IntroMessage;
-                MltpCollapse = yesno.NextContent as MultipleCollapse;
+                var introMessage = parameter as IntroMessage;
+                MltpCollapse = introMessage.NextContent as MultipleCollapse;
             }
             if (parameter.GetType() == typeof(MessageContent))
             {
-                var yesno = parameter as MessageContent;
-                MltpCollapse = yesno.NextContent as MultipleCollapse;
+                var message = parameter as MessageContent;
+                MltpCollapse = message.NextContent as MultipleCollapse;
             }
         }
 
@@ -202,13 +202,13 @@ namespace ZalbeVel.Core.ViewModels.Template
 		{
             ComputeChangedData(obj);
 		}        
-		private void ComputeChangedData(string intentNum)
+		private void ComputeChangedData(string collapseTitle)
 		{
 			Trace("ComputeChangedData : begins");
 
 			// SingleOrDefault throws if two items share the title. When nothing matches, null is
 			// passed on to ReportItemChange.
-			var itemCard = CollapseList.SingleOrDefault(c => c.CollapseTitle == intentNum);
+			var itemCard = CollapseList.SingleOrDefault(c => c.CollapseTitle == collapseTitle);
 			CollapseList.ReportItemChange(itemCard);
 			Trace("ComputeChangedData : ends");
         }

@@ -87,12 +87,12 @@ namespace ZalbeVel.Core.ViewModels.Template
         /// </summary>
         public override void Prepare(object parameter)
         {
-            if (parameter is MessageContent param1)
-                _introMessage = param1.NextContent as IntroMessage;
-            else if (parameter is Choice param2)
-                _introMessage = param2.ChoiceContent as IntroMessage;
-            else if (parameter is MultipleCollapse param3)
-                _introMessage = param3.NextContent as IntroMessage;
+            if (parameter is MessageContent message)
+                _introMessage = message.NextContent as IntroMessage;
+            else if (parameter is Choice choice)
+                _introMessage = choice.ChoiceContent as IntroMessage;
+            else if (parameter is MultipleCollapse collapse)
+                _introMessage = collapse.NextContent as IntroMessage;
         }
 
         public override async System.Threading.Tasks.Task Initialize()

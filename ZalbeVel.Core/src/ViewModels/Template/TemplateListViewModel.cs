@@ -156,19 +156,19 @@ namespace ZalbeVel.Core.ViewModels.Template
                 loadItemsCateg();
             }
 
-            else if (_parameter is MessageContent param1)
+            else if (_parameter is MessageContent message)
             {
                 // If NextContent is not a MultipleChoice, Specialites is null and the next line
                 // throws.
-                Specialites = param1.NextContent as MultipleChoice;
+                Specialites = message.NextContent as MultipleChoice;
                 IsHeaderVisible = true;
                 HeaderQuestion = Specialites.Title;
                 loadItemsMsg();
             }
 
-            else if (_parameter is Result param2)
+            else if (_parameter is Result result)
             {
-                Specialites = param2.NextContent as MultipleChoice;
+                Specialites = result.NextContent as MultipleChoice;
                 IsHeaderVisible = true;
                 HeaderQuestion = Specialites.Title;
                 loadItemsMsg();

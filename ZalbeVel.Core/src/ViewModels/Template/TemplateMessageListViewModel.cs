@@ -88,17 +88,17 @@ namespace ZalbeVel.Core.ViewModels.Template
         /// </summary>
         public override void Prepare(object param)
         {
-            if (param is Memo param1)
-                _parameter = param1.Content as MessageList;
-            else if (param is Choice param2)
-                _parameter = param2.ChoiceContent as MessageList;
-            else if (param is MessageContent param3)
-                _parameter = param3.NextContent as MessageList;
-            else if (param is MultipleCollapse param4)
-                _parameter = param4.NextContent as MessageList;
-            else if (param is YesNoQuestion param5)
-                _parameter = param5.NextNoContent is MessageList ?
-                    param5.NextNoContent as MessageList : param5.NextYesContent as MessageList;
+            if (param is Memo memo)
+                _parameter = memo.Content as MessageList;
+            else if (param is Choice choice)
+                _parameter = choice.ChoiceContent as MessageList;
+            else if (param is MessageContent message)
+                _parameter = message.NextContent as MessageList;
+            else if (param is MultipleCollapse collapse)
+                _parameter = collapse.NextContent as MessageList;
+            else if (param is YesNoQuestion yesNo)
+                _parameter = yesNo.NextNoContent is MessageList ?
+                    yesNo.NextNoContent as MessageList : yesNo.NextYesContent as MessageList;
         }
 
         public override async Task Initialize()

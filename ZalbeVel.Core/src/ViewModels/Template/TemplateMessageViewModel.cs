@@ -210,19 +210,19 @@ namespace ZalbeVel.Core.ViewModels.Template
         public override void Prepare(object param)
         {
             //Choice, Memo, MsgCont, MsgList et MultCollapse.. (parents)
-            if (param is Memo param2)
-                _parameter = param2.Content as MessageContent;
-            else if (param is Choice param1)
-                _parameter = param1.ChoiceContent as MessageContent;
-            else if (param is MessageContent param3)
-                _parameter = param3.NextContent as MessageContent;
-            else if (param is MessageList param4)
-                _parameter = param4.NextContent as MessageContent;
-            else if (param is MultipleCollapse param5)
-                _parameter = param5.NextContent as MessageContent;
-            else if (param is YesNoQuestion param6)
-                _parameter = param6.NextNoContent is MessageContent ?
-                    param6.NextNoContent as MessageContent : param6.NextYesContent as MessageContent;
+            if (param is Memo memo)
+                _parameter = memo.Content as MessageContent;
+            else if (param is Choice choice)
+                _parameter = choice.ChoiceContent as MessageContent;
+            else if (param is MessageContent message)
+                _parameter = message.NextContent as MessageContent;
+            else if (param is MessageList messageList)
+                _parameter = messageList.NextContent as MessageContent;
+            else if (param is MultipleCollapse collapse)
+                _parameter = collapse.NextContent as MessageContent;
+            else if (param is YesNoQuestion yesNo)
+                _parameter = yesNo.NextNoContent is MessageContent ?
+                    yesNo.NextNoContent as MessageContent : yesNo.NextYesContent as MessageContent;
         }
 
         public override async Task Initialize()

@@ -233,8 +233,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             {
                 Total = _parameter.Items.Last();
                 // GetRange copies the items, so the list in _parameter keeps its total row.
-                List<ResultItem> newResultItem = _parameter.Items.GetRange(0, _parameter.Items.Count - 1);
-                Items = new List<ResultItem>(newResultItem);
+                Items = new List<ResultItem>(_parameter.Items.GetRange(0, _parameter.Items.Count - 1));
             }
             Info = _parameter.Information;
             CmplInfo = _parameter.ComplementInformation;

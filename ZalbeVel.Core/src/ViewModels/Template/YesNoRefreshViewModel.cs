@@ -142,17 +142,17 @@ namespace ZalbeVel.Core.ViewModels.Template
 			{
 				var item = Questions.ElementAt(i);
 
-				bool question1 = item.IsNoSelected && item.NoContent != null;
-				bool question2 = item.IsYesSelected && item.YesContent != null;
+				bool isValidNoContent = item.IsNoSelected && item.NoContent != null;
+				bool isValidYesContent = item.IsYesSelected && item.YesContent != null;
 
-				if (item.IsEnabled && (question1 || question2))
+				if (item.IsEnabled && (isValidNoContent || isValidYesContent))
 				{
-					if(question2)
+					if(isValidYesContent)
 					{
 						Trace($"GetDataForNextScreen : ends with yes content");
 					}
 
-					if(question1)
+					if(isValidNoContent)
 					{
 						Trace($"GetDataForNextScreen : ends with no content");
 					}
@@ -162,8 +162,8 @@ namespace ZalbeVel.Core.ViewModels.Template
 						Id = item.Id,
 						Description = item.Description,
 						Information = item.Information,
-						NextYesContent = question2 ? item.YesContent : null,
-						NextNoContent = question1 ? item.NoContent : null,
+						NextYesContent = isValidYesContent ? item.YesContent : null,
+						NextNoContent = isValidNoContent ? item.NoContent : null,
 						YesText = item.YesText,
 						NoText = item.NoText
 					};

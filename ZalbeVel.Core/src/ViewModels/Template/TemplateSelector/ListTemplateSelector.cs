@@ -8,7 +8,7 @@ namespace ZalbeVel.Core.ViewModels.Template.TemplateSelector
     /// </summary>
     public class ListTemplateSelector : DataTemplateSelector
     {
-        public DataTemplate ItemListViewCell1 { get; set; }
+        public DataTemplate ItemListViewCell { get; set; }
 
         protected override DataTemplate OnSelectTemplate(object item, BindableObject container)
         {
