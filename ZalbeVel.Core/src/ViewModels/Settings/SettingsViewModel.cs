@@ -196,7 +196,7 @@ namespace ZalbeVel.Core.ViewModels.Settings
 		/// Saves the zip code of the chosen entry and the acceptance flag, then goes to the home
 		/// page; nothing is saved when either is missing.
 		/// </summary>
-		public ICommand SearchCommand
+		public ICommand ValidateCommand
 		{
 			get
 			{

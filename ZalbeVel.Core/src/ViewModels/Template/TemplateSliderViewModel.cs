@@ -57,7 +57,7 @@ namespace ZalbeVel.Core.ViewModels.Template
 
 
         #region commands
-        public ICommand SearchCommand
+        public ICommand ValidateCommand
         {
             get =>
                 new MvxCommand(() =>
@@ -121,7 +121,7 @@ namespace ZalbeVel.Core.ViewModels.Template
             // SupContent.
             if (CurrentValue < Limit)
             {
-                // The breadcrumb is set here and read by SearchCommand after this returns, so the
+                // The breadcrumb is set here and read by ValidateCommand after this returns, so the
                 // call order matters.
                 _brdCrumb = "inférieur";
                 returnValue = new Choice { ChoiceContent = _parameter.InfContent };
