@@ -51,13 +51,13 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 					switch (PositionCarousel)
 					{
 						case 0:
-							GoToDoseJournaliereCommand();
+							GoToDoseJournalierePage();
 							break;
 						case 1:
-							GoToToleranceCommand();
+							GoToTolerancePage();
 							break;
 						case 2:
-							GoToStopCommand();
+							GoToStopPage();
 							break;
 					}
 				}
@@ -65,7 +65,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 			}
 		}
 
-		public void GoToDoseJournaliereCommand()
+		public void GoToDoseJournalierePage()
 		{
 			Trace("GoToDoseJournaliereCommand called");
 			Trace("GoToDoseJournalierePage called");
@@ -73,7 +73,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 			this.internalNavService.GoDoseMetMaxPage();
 		}
 
-		public void GoToToleranceCommand()
+		public void GoToTolerancePage()
 		{
 			Trace("GoToToleranceCommand called");
 			Trace("GoToTolerancePage called");
@@ -81,7 +81,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 			this.internalNavService.GoTolMetPage();
 		}
 
-		public void GoToStopCommand()
+		public void GoToStopPage()
 		{
 			Trace("GoToSituationsArretCommand called");
 			Trace("GoToSituationsPage called");

@@ -33,14 +33,14 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
             }
         }
 
-        private ItemCollapseViewModel _intentVMMoins60;
-        public ItemCollapseViewModel IntentVMMoins60
+        private ItemCollapseViewModel _intentVMPlus60;
+        public ItemCollapseViewModel IntentVMPlus60
         {
-            get => _intentVMMoins60;
+            get => _intentVMPlus60;
             set
             {
-                _intentVMMoins60 = value;
-                this.RaisePropertyChanged(nameof(IntentVMMoins60));
+                _intentVMPlus60 = value;
+                this.RaisePropertyChanged(nameof(IntentVMPlus60));
             }
         }
 
@@ -86,7 +86,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
         /// Each Collapse holds one band title and a single result line; its Title is what
         /// ComputeChangedData later matches by string.
         /// </summary>
-        private Collapse _intentMoins60 = new Collapse()
+        private Collapse _intentPlus60 = new Collapse()
         {
             Title = "≥ 60 ml/min",
             Items = new List<ResultItem>()
@@ -175,7 +175,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
             menuNavBarViewModel.SelectMemo();
             TitrePage = "Prescription de metformine";
 
-            IntentVMMoins60 = new ItemCollapseViewModel(_intentMoins60);
+            IntentVMPlus60 = new ItemCollapseViewModel(_intentPlus60);
             IntentVM45_59 = new ItemCollapseViewModel(_intent45_59);
             IntentVM30_44 = new ItemCollapseViewModel(_intent30_44);
             IntentVMMoins30 = new ItemCollapseViewModel(_intentMoins30);
@@ -183,7 +183,7 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
             // Order here is the display order, highest GFR band first.
             Intentions = new CustomObservableCollection<ItemCollapseViewModel>
             {
-                IntentVMMoins60,
+                IntentVMPlus60,
                 IntentVM45_59,
                 IntentVM30_44,
                 IntentVMMoins30
@@ -213,12 +213,12 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
             ComputeChangedData(obj);
         }
 
-        private void ComputeChangedData(string intentNum)
+        private void ComputeChangedData(string collapseTitle)
         {
             Trace("ComputeChangedData : begins");
             // Matches by title string; SingleOrDefault throws if two items share a title, and
             // returns null if none matches, and that null is then passed to ReportItemChange.
-            var selectedIntention = Intentions.SingleOrDefault(c => c.CollapseTitle == intentNum);
+            var selectedIntention = Intentions.SingleOrDefault(c => c.CollapseTitle == collapseTitle);
             Intentions.ReportItemChange(selectedIntention);
             Trace("ComputeChangedData : ends");
         }

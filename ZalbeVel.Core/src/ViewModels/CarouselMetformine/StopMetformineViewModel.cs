@@ -172,11 +172,11 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
             ComputeChangedData(obj);
         }
 
-        private void ComputeChangedData(string intentNum)
+        private void ComputeChangedData(string collapseTitle)
         {
             // The title is the only key; the two titles must stay different or SingleOrDefault
             // throws.
-            var selectedIntention = Intentions.SingleOrDefault(c => c.CollapseTitle == intentNum);
+            var selectedIntention = Intentions.SingleOrDefault(c => c.CollapseTitle == collapseTitle);
             Intentions.ReportItemChange(selectedIntention);
         }
 

@@ -157,11 +157,11 @@ namespace ZalbeVel.Core.ViewModels.CarouselMetformine
 			base.ViewDisappearing();
 		}
 
-		void ComputeChangedData(string intentNum)
+		void ComputeChangedData(string collapseTitle)
 		{
 			// Matches by section title; SingleOrDefault throws if two sections share a title and
 			// gives null when none matches, and that null is still passed on.
-			var vmChanged = Intentions.SingleOrDefault(c => c.CollapseTitle == intentNum);
+			var vmChanged = Intentions.SingleOrDefault(c => c.CollapseTitle == collapseTitle);
 			
 			Intentions.ReportItemChange(vmChanged);
 		}

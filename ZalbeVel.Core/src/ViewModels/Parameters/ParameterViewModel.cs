@@ -27,7 +27,7 @@ namespace ZalbeVel.Core.ViewModels.Parameters
         /// change to one must be copied to the other.
         /// </summary>
         const string SHAREAPPTEXT = "Veuillez trouver le lien pour télécharger l'application seldeza Mémo : \n Android : https://play.google.com/store/apps/details?id=<ANDROID_APP_ID>&hl=fr \n iOS : https://apps.apple.com/fr/app/<IOS_APP_ID>";
-        private bool _param;
+        private bool _openedFromMenu;
 
         private const string URL_ZALBEVEL_SURVEY = "https://docs.google.com/forms/d/e/<SURVEY_FORM_ID>/viewform?usp=sf_link";
 
@@ -104,9 +104,9 @@ namespace ZalbeVel.Core.ViewModels.Parameters
                         case "Accéder au mode d'emploi":
                             SendStat("Menu plus - Ouverture d'une catégorie (carrousel)");
                             // True is passed to the carousel when it is opened from this menu.
-                            _param = true;
+                            _openedFromMenu = true;
                             // Not awaited, so the trace below runs before navigation ends.
-                            GoToCarouselPageAsync(_param);
+                            GoToCarouselPageAsync(_openedFromMenu);
                             Trace("GoToCarouselPageAsync called");
                             break;
 
