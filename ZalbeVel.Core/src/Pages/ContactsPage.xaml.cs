@@ -14,8 +14,8 @@ namespace ZalbeVel.Core.Pages
         protected override bool OnBackButtonPressed()
         {
             // Pop animation is enabled only on Android.
-            var platform = (Device.RuntimePlatform == "Android") ? true : false;
-            Navigation.PopToRootAsync(platform);
+            var animated = Device.RuntimePlatform == Device.Android;
+            Navigation.PopToRootAsync(animated);
             // Returning true always consumes the back press, so the only effect is the pop to
             // root.
             return true;

@@ -25,9 +25,9 @@ namespace ZalbeVel.Core.Pages
             }
             else
             {
-                var platform = (Device.RuntimePlatform == "Android") ? true : false;
+                var animated = Device.RuntimePlatform == Device.Android;
 
-                Navigation.PopToRootAsync(platform);
+                Navigation.PopToRootAsync(animated);
 
                 return base.OnBackButtonPressed();
             }

@@ -142,7 +142,7 @@ namespace ZalbeVel.Core.ViewModels
         /// </summary>
         private void UpdateListCategories()
         {
-            var dict = new Dictionary<string, string>()
+            this.CategoriesHomeDictionary = new Dictionary<string, string>()
             {
                 { "Assistants médicaux", BTN_ASSIST_HOME_IMAGE },
                 { "Parcours de soins", BTN_PARCOURS_HOME_IMAGE },
@@ -154,8 +154,6 @@ namespace ZalbeVel.Core.ViewModels
                 { "Compléments nutritionnels oraux", BTN_CNO_HOME_IMAGE },
                 { "Transport", BTN_TRANSPORT_HOME_IMAGE }
             };
-
-            this.CategoriesHomeDictionary = dict;
         }
 
         /// <summary>
@@ -258,7 +256,7 @@ namespace ZalbeVel.Core.ViewModels
                         {
                             // iOS gets an explicit app identifier for the store lookup; other
                             // platforms use the plugin's default.
-                            if (Device.RuntimePlatform == "iOS")
+                            if (Device.RuntimePlatform == Device.iOS)
                             {
                                 await CrossLatestVersion.Current.OpenAppInStore("zalbevel");
                             }

@@ -302,7 +302,7 @@ namespace ZalbeVel.Core.ViewModels
             var _deviceHeightSize = deviceService.Sizing.Height;
             var _deviceWidthSize = deviceService.Sizing.Width;
             var _topPadding = 30;
-            if (Device.RuntimePlatform == "iOS" && _deviceWidthSize < 568 && _deviceHeightSize < 666)
+            if (Device.RuntimePlatform == Device.iOS && _deviceWidthSize < 568 && _deviceHeightSize < 666)
             {
                 _topPadding = 0;
             }

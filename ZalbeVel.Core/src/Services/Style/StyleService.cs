@@ -455,7 +455,7 @@ namespace ZalbeVel.Core.Services.Style
             // Only RulerPadding differs between platforms; SliderPadding is identical in both
             // branches. For example, with a ratio of 1.2 the iOS ruler padding becomes (28.8, 0,
             // 15.6, 0), and on other platforms it becomes (30, 0, 22.8, 0).
-            if (Device.RuntimePlatform == "iOS")
+            if (Device.RuntimePlatform == Device.iOS)
             {
                 SliderPadding = ThicknessConvert(_deviceService.Sizing.GetSizingRatioToScale(), new Thickness(15, 0, 15, 0));
                 RulerPadding = ThicknessConvert(_deviceService.Sizing.GetSizingRatioToScale(), new Thickness(24, 0, 13, 0));
