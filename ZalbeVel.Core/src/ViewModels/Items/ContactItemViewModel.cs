@@ -46,7 +46,7 @@ namespace ZalbeVel.Core.ViewModels.Items
             Trace("Appel sur la catégorie " + Category);
             // Spaces are removed before dialing; this runs before the empty check and needs Phone
             // to be non-null.
-            string phoneMemoEmul = _contact.Phone.Replace(" ", "");
+            string phoneNumber = _contact.Phone.Replace(" ", "");
             // An empty number just returns without dialing, after the statistic has already been
             // sent.
             if (_contact.Phone == "")
@@ -57,7 +57,7 @@ namespace ZalbeVel.Core.ViewModels.Items
                 {
                     // A failure to open the dialer (no telephony, invalid number) is told in an
                     // alert, as the app's other messages are.
-                    PhoneDialer.Open(phoneMemoEmul);
+                    PhoneDialer.Open(phoneNumber);
                 }
                 catch (Exception)
                 {

@@ -15,14 +15,14 @@ namespace ZalbeVel.Core.ViewModels.Items
         public Information Info { get; set; }
         public bool HasInformations => Info != null;
 
-        public string InfoIndex { get; set; }
+        public string InfoAutomationId { get; set; }
 
         public ItemLabelInfoViewModel(Tuple<string, Information> parameter, int index)
         {
             Title = parameter.Item1;
             Info = parameter.Item2;
             // Index 3 gives "question3info".
-            InfoIndex = $"question{index}info";
+            InfoAutomationId = $"question{index}info";
         }
 
         public ICommand InfoTapCommand
