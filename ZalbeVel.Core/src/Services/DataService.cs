@@ -11,13 +11,13 @@ namespace ZalbeVel.Core.Services
 {
     public class DataService : BaseService, IDataService
     {
-        private readonly ContactRepository _contactService;
-        private readonly SettingsRepository _settingsService;
+        private readonly ContactRepository _contactRepository;
+        private readonly SettingsRepository _settingsRepository;
 
         public DataService()
         {
-            _contactService = Mvx.IoCProvider.Resolve<ContactRepository>();
-            _settingsService = Mvx.IoCProvider.Resolve<SettingsRepository>();
+            _contactRepository = Mvx.IoCProvider.Resolve<ContactRepository>();
+            _settingsRepository = Mvx.IoCProvider.Resolve<SettingsRepository>();
         }
 
         public string GetCurrentCodePostal()
@@ -58,7 +58,7 @@ namespace ZalbeVel.Core.Services
 
         public async Task<SettingsEntity> GetCurrentSettings()
         {
-            return await _settingsService.GetFirstAsync().ConfigureAwait(false);
+            return await _settingsRepository.GetFirstAsync().ConfigureAwait(false);
         }
 
         public List<Contact> GetContactsByZipCode(string zipCode)
@@ -83,25 +83,25 @@ namespace ZalbeVel.Core.Services
             Trace("GetCurrentCodePostalAsync()");
             // Task.Run moves the repository call off the calling thread, so the blocking Result
             // reads in the sync wrappers do not wait on a context the continuation needs.
-            return await Task.Run(async () => await _settingsService.GetCurrentCodePostal()).ConfigureAwait(false);
+            return await Task.Run(async () => await _settingsRepository.GetCurrentCodePostal()).ConfigureAwait(false);
         }
 
         private async Task<List<Contact>> GetAllContactsAsync()
         {
             Trace("GetAllContactsAsync()");
-            return await Task.Run(async () => await _contactService.GetAllContactsAsync()).ConfigureAwait(false);
+            return await Task.Run(async () => await _contactRepository.GetAllContactsAsync()).ConfigureAwait(false);
         }
 
         private async Task<List<Contact>> GetContactsByZipCodeAsync(string zipCode)
         {
             Trace($"GetContactsByZipCodeAsync({zipCode})");
-            return await Task.Run(async () => await _contactService.GetForZipCodeAsync(zipCode)).ConfigureAwait(false);
+            return await Task.Run(async () => await _contactRepository.GetForZipCodeAsync(zipCode)).ConfigureAwait(false);
         }
 
         private async Task UpdateSettingAsync(SettingsEntity entity)
         {
             Trace($"UpdateSettingAsync({entity})");
-            await Task.Run(async () => await _settingsService.SaveAsync(entity)).ConfigureAwait(false);
+            await Task.Run(async () => await _settingsRepository.SaveAsync(entity)).ConfigureAwait(false);
         }
 
         /// <summary>

@@ -1628,12 +1628,12 @@ namespace ZalbeVel.Core.Services
         /// return null, and the StreamReader constructor then throws ArgumentNullException, so a
         /// renamed or unembedded file fails at the first call rather than yielding an empty memo.
         /// </summary>
-        private string ExtractRessourceData(string ressourceType)
+        private string ExtractRessourceData(string ressourceName)
         {
             // The assembly is taken from this type, so the JSON files must be embedded in the same
             // assembly as MockService. Moving them to another project changes where they must be
             // looked up.
-            var jsonFile = GetType().GetTypeInfo().Assembly.GetManifestResourceStream(ressourceType);
+            var jsonFile = GetType().GetTypeInfo().Assembly.GetManifestResourceStream(ressourceName);
             string json = null;
 
             // The using block disposes the reader and the underlying resource stream once the

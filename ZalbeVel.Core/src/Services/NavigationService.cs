@@ -98,16 +98,15 @@ namespace ZalbeVel.Core.Services
 
         public void GoPreviousPage()
         {
-            // The flag is set true on Android and false elsewhere, so the value passed to PopAsync
-            // follows the platform, not the variable name.
-            var iOS = false;
+            // Pop animation is enabled only on Android.
+            var animated = false;
 
             if (Device.RuntimePlatform == Device.Android)
             {
-                iOS = true;
+                animated = true;
             }
 
-            MainNav().PopAsync(iOS);
+            MainNav().PopAsync(animated);
         }
 
         public void GoDesignTestPage()
@@ -146,16 +145,16 @@ namespace ZalbeVel.Core.Services
             // other type, pushes the page and sets the flag.
             if (navigationCleared && typeof(TViewModel) == typeof(HomeViewModel))
             {
-                var iOS = false;
+                var animated = false;
 
                 if (Device.RuntimePlatform == Device.Android)
                 {
-                    iOS = true;
+                    animated = true;
                 }
 
                 // The returned task is not awaited, so the pop may still be running when this
                 // method returns.
-                MainNav().PopToRootAsync(iOS);
+                MainNav().PopToRootAsync(animated);
             }
             else
             {
@@ -318,9 +317,9 @@ namespace ZalbeVel.Core.Services
 
                 }
 
-                else if (param is PickerQuestion personQuestion)
+                else if (param is PickerQuestion pickerQuestion)
                 {
-                    SelectViewModel(personQuestion.PickerNextContent, param);
+                    SelectViewModel(pickerQuestion.PickerNextContent, param);
 
                 }
                 else if (param is Information)

@@ -91,12 +91,12 @@ namespace ZalbeVel.Core.Models.Repositories
                 // branch.
                 if (element.Id != 0)
                 {
-                    Console.WriteLine("DB UPDATE " + element.Id + ": " + ((object)element as SettingsEntity)?.CodePostal);
+                    Console.WriteLine("DB UPDATE " + element.Id + ": " + (element as SettingsEntity)?.CodePostal);
                     await UpdateAsync(element);
                 }
                 else
                 {
-                    Console.WriteLine("DB INSERT " + element.Id + ((object)element as SettingsEntity)?.CodePostal);
+                    Console.WriteLine("DB INSERT " + element.Id + (element as SettingsEntity)?.CodePostal);
                     await InsertAsync(element);
                 }
             }

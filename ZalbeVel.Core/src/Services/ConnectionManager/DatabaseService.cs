@@ -68,7 +68,6 @@ namespace ZalbeVel.Core.Services.ConnectionManager
         public void CreateOrUpdateDB()
         {
             var assembly = GetType().GetTypeInfo().Assembly;
-            var array = assembly.GetManifestResourceNames();
 
             var streamToCopy = assembly.GetManifestResourceStream(_dbFilepathEmbeddedResource);
 
@@ -79,10 +78,10 @@ namespace ZalbeVel.Core.Services.ConnectionManager
             // The stored info must be read before DeleteDB, because ApplySettings reuses its
             // CodePostal on the new database.
             connectionInfo = sqliteService.GetInfosDB();
-            int newVersionDB = connectionInfo.DbVersion;
-            if (_dbVersion == newVersionDB)
+            int deviceDbVersion = connectionInfo.DbVersion;
+            if (_dbVersion == deviceDbVersion)
             {
-                Trace("CreateOrUpdateDB bdd found on device in same version " + newVersionDB.ToString());
+                Trace("CreateOrUpdateDB bdd found on device in same version " + deviceDbVersion.ToString());
                 // The embedded copy is not needed, so its stream is closed here.
                 streamToCopy?.Dispose();
                 connection = sqliteService.GetConnectionDB();
@@ -91,14 +90,14 @@ namespace ZalbeVel.Core.Services.ConnectionManager
             {
                 // delete old related db if it exists
                 sqliteService.DeleteDB();
-                Trace("CreateOrUpdateDB bdd (if existing) destroyed on device (version " + newVersionDB.ToString() + ")");
+                Trace("CreateOrUpdateDB bdd (if existing) destroyed on device (version " + deviceDbVersion.ToString() + ")");
 
                 connection = sqliteService.CreateDB(streamToCopy);
                 Trace("CreateOrUpdateDB bdd installed on device (version " + _dbVersion.ToString() + ")");
 
                 // This is always true inside the else branch, so settings are reapplied after
                 // every reinstall.
-                if (_dbVersion != newVersionDB)
+                if (_dbVersion != deviceDbVersion)
                 {
                     ApplySettings();
                     Trace("CreateOrUpdateDB bdd updated with user settings on device");

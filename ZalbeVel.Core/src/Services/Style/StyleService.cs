@@ -524,7 +524,7 @@ namespace ZalbeVel.Core.Services.Style
             }
             else
             {
-                StatusBarColor = Color.FromHex("#F8F8F8");
+                StatusBarColor = BackgroundColorLight;
                 LightStatusBar = true;
             }
 
