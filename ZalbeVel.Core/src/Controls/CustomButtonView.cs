@@ -515,14 +515,14 @@ namespace ZalbeVel.Core.Controls
         /// </summary>
         ImageSource GetImageSourceFromPath(string value)
         {
-            string path = (value ?? "").ToString();
+            string path = value ?? "";
             if (String.IsNullOrEmpty(path)) return null;
 
             Type type = null;
-            var result = "";
-            // With type null and result empty, the resource name passed to
+            var prefix = "";
+            // With type null and prefix empty, the resource name passed to
             // ImageSource.FromResource is exactly the given path, for example NEW_CATEGORY_STAR.
-            return (type == null) ? ImageSource.FromResource(result + path) : ImageSource.FromResource(result + path, type);
+            return (type == null) ? ImageSource.FromResource(prefix + path) : ImageSource.FromResource(prefix + path, type);
         }
     }
 

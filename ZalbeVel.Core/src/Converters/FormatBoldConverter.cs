@@ -21,8 +21,7 @@ namespace ZalbeVel.Core.Converters
 
             if (parameter != null && parameter is int)
             {
-                int fontSize2 = (int)parameter;
-                fontSize = fontSize2;
+                fontSize = (int)parameter;
             }
 
 

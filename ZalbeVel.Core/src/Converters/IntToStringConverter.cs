@@ -20,18 +20,18 @@ namespace ZalbeVel.Core.Converters
                 // The value must be a boxed int; any other type throws InvalidCastException. For
                 // example, 45 gives "45 %". Values outside 0 to 100, such as 150, are formatted
                 // the same way.
-                int sofa = ((int)value);
-                if (sofa == 0)
+                int percentage = (int)value;
+                if (percentage == 0)
                 {
                     returnString = "Prise alimentaire nulle";
                 }
-                else if(sofa == 100)
+                else if(percentage == 100)
                 {
                     returnString = "Mange normalement";
                 }
                 else
                 {
-                    returnString = String.Format("{0} %", sofa);
+                    returnString = String.Format("{0} %", percentage);
                 }
             }
             

@@ -32,12 +32,12 @@ namespace ZalbeVel.Core.Pages.Template
             // Stays false when no view model is bound, so the platform performs its default back
             // navigation.
             bool result = false;
-            TemplateCheckListViewModel page = (TemplateCheckListViewModel)this.DataContext;
-            if (page != null)
+            TemplateCheckListViewModel viewModel = (TemplateCheckListViewModel)this.DataContext;
+            if (viewModel != null)
             {
                 // True tells Xamarin.Forms the press was handled and the page stays; false lets it
                 // pop.
-                result = page.BackButtonPressed();
+                result = viewModel.BackButtonPressed();
             }
 
             return result;

@@ -32,12 +32,12 @@ namespace ZalbeVel.Core.Pages.Template
             // The default answer is false, which lets Xamarin.Forms run its normal back behaviour
             // when DataContext is null.
             bool result = false;
-            TemplateCollapseViewModel page = (TemplateCollapseViewModel)this.DataContext;
-            if (page != null)
+            TemplateCollapseViewModel viewModel = (TemplateCollapseViewModel)this.DataContext;
+            if (viewModel != null)
             {
                 // The view model alone decides whether the press is consumed (true) or passed on
                 // (false).
-                result = page.BackButtonPressed();
+                result = viewModel.BackButtonPressed();
             }
 
             return result;

@@ -31,11 +31,11 @@ namespace ZalbeVel.Core.Pages.Template
         {
             // Without a bound view model the method returns false and the page is popped as usual.
             bool result = false;
-            TemplateIndicationsQuestionViewModel page = (TemplateIndicationsQuestionViewModel)this.DataContext;
-            if (page != null)
+            TemplateIndicationsQuestionViewModel viewModel = (TemplateIndicationsQuestionViewModel)this.DataContext;
+            if (viewModel != null)
             {
                 // The view model's BackButtonPressed result is returned unchanged.
-                result = page.BackButtonPressed();
+                result = viewModel.BackButtonPressed();
             }
 
             return result;

@@ -22,10 +22,10 @@ namespace ZalbeVel.Core.Pages.Template
             // This false value is kept when DataContext is null and leaves back navigation to the
             // platform.
             bool result = false;
-            TemplateListViewModel page = (TemplateListViewModel)this.DataContext;
-            if (page != null)
+            TemplateListViewModel viewModel = (TemplateListViewModel)this.DataContext;
+            if (viewModel != null)
             {
-                result = page.BackButtonPressed();
+                result = viewModel.BackButtonPressed();
             }
 
             return result;

@@ -24,12 +24,12 @@ namespace ZalbeVel.Core.Pages.Template
         protected override bool OnBackButtonPressed()
         {
             bool result = false;
-            YesNoRefreshViewModel page = (YesNoRefreshViewModel)this.DataContext;
-            if (page != null)
+            YesNoRefreshViewModel viewModel = (YesNoRefreshViewModel)this.DataContext;
+            if (viewModel != null)
             {
                 // First-level screens bypass the view model; returning true stops Xamarin.Forms
                 // from also popping the page.
-                if (page.IsFirstLevel)
+                if (viewModel.IsFirstLevel)
                 {
                     // Only Android animates the pop; every other platform jumps to the root
                     // without animation.
@@ -42,7 +42,7 @@ namespace ZalbeVel.Core.Pages.Template
                     return true;
                 }
 
-                result = page.BackButtonPressed();
+                result = viewModel.BackButtonPressed();
             }
 
             return result;
