@@ -95,7 +95,7 @@ namespace ZalbeVel.Droid
             Java.IO.File file = new Java.IO.File(filePath);
 
             Android.Net.Uri uri = null;
-            if ((int)Build.VERSION.SdkInt < 24)
+            if (Build.VERSION.SdkInt < BuildVersionCodes.N)
             {
                 uri = Android.Net.Uri.FromFile(file);
             }

@@ -170,8 +170,7 @@ namespace ZalbeVel.Droid
             // The file path is the personal folder joined with the database file name.
             var personalDir = System.Environment.GetFolderPath(Environment.SpecialFolder.Personal);
             Trace("Personnal Special Folder : " + Environment.SpecialFolder.ApplicationData.ToString());
-            var path = Path.Combine(personalDir, _sqliteFilename);
-            return path;
+            return Path.Combine(personalDir, _sqliteFilename);
         }
 
     }

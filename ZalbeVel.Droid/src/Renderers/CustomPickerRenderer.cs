@@ -139,15 +139,15 @@ namespace ZalbeVel.Droid.Renderers
                     // MaxValue - MinValue + 1. When growing, the longer array is set before
                     // raising MaxValue; when shrinking, MaxValue is lowered first. Otherwise the
                     // picker throws.
-                    var aux = Control.MaxValue <= maxValue;
+                    var growing = Control.MaxValue <= maxValue;
 
-                    if (aux)
+                    if (growing)
                     {
                         Control.SetDisplayedValues(values.ToArray());
                     }
                     Control.MaxValue = maxValue;
                     Control.MinValue = 0;
-                    if (!aux)
+                    if (!growing)
                     {
                         Control.SetDisplayedValues(values.ToArray());
                     }
@@ -193,7 +193,7 @@ namespace ZalbeVel.Droid.Renderers
                     txtColor = Element.TextColor.ToAndroid();
                 }
                 Font font = string.IsNullOrEmpty(Element.FontFamily) ? Font.SystemFontOfSize(Element.FontSize) : Font.OfSize(Element.FontFamily, Element.FontSize);
-                SetTextSize(Control, font.ToTypeface(), txtColor);
+                SetTextColor(Control, font.ToTypeface(), txtColor);
             }
             catch (Exception e)
             {
@@ -226,15 +226,15 @@ namespace ZalbeVel.Droid.Renderers
         /// Sets the text color of the number picker.
         /// </summary>
         /// <param name="numberPicker">The number picker.</param>
-        /// <param name="fontFamily">The typeface.</param>
+        /// <param name="typeface">The typeface.</param>
         /// <param name="txtColor">The text color.</param>
-        private static void SetTextSize(NumberPicker numberPicker, Typeface fontFamily, Color txtColor)
+        private static void SetTextColor(NumberPicker numberPicker, Typeface typeface, Color txtColor)
         {
             try
             {
                 // API 29 added NumberPicker.SetTextColor; older versions need reflection on
                 // private fields.
-                if ((int)Build.VERSION.SdkInt >= 29)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Q)
                 {
                     numberPicker.SetTextColor(txtColor);
                 }
@@ -255,7 +255,7 @@ namespace ZalbeVel.Droid.Renderers
                                 // field is swallowed and the default look stays.
                                 Java.Lang.Reflect.Field mSelectorWheelPaintField = numberPicker.Class.GetDeclaredField("mSelectorWheelPaint");
                                 mSelectorWheelPaintField.Accessible = true;
-                                ((Paint)mSelectorWheelPaintField.Get(numberPicker)).SetARGB(240, (int)txtColor.R, (int)txtColor.G, (int)txtColor.B);
+                                ((Paint)mSelectorWheelPaintField.Get(numberPicker)).SetARGB(240, txtColor.R, txtColor.G, txtColor.B);
                                 Java.Lang.Reflect.Field dividerField = numberPicker.Class.GetDeclaredField("mSelectionDivider");
                                 dividerField.Accessible = true;
                                 ColorDrawable coloredShape = new ColorDrawable(Color.ParseColor("#a4a6a6"));
